@@ -82,7 +82,7 @@ namespace DataBackupService
             string dir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             var processStartInfo = new ProcessStartInfo
             {
-                FileName = "\"" + dir + ExicuterFile + "\"",
+                FileName = dir + ExicuterFile,
                 Arguments = String.Format(ExicuterArgs, dir),
                 WorkingDirectory = dir,
                 CreateNoWindow = true,
