@@ -34,47 +34,47 @@ internal unsafe partial class Module1
   [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
   public static extern void* EncodePointer(void* _Ptr);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("userenv.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int CreateEnvironmentBlock(void** p0, void* p1, int p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("ucrtbase.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void _invalid_parameter_noinfo_noreturn();
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int AdjustTokenPrivileges(void* p0, int p1, _TOKEN_PRIVILEGES* p2, uint p3, _TOKEN_PRIVILEGES* p4, uint* p5);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern int RevertToSelf();
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe uint FormatMessageA(uint p0, void* p1, uint p2, uint p3, sbyte* p4, uint p5, sbyte** p6);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("vcruntime140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern int __CxxQueryExceptionSize();
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void* LocalFree(void* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("vcruntime140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
@@ -83,47 +83,47 @@ internal unsafe partial class Module1
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void* AllocateMemory(ulong p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int LookupPrivilegeValueA(sbyte* p0, sbyte* p1, _LUID* p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("vcruntime140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int __CxxDetectRethrow(void* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("vcruntime140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int CloseHandle(void* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("vcruntime140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("userenv.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int DestroyEnvironmentBlock(void* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern uint GetLastError();
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("msvcp140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void __ExceptionPtrDestroy(void* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int MultiByteToWideChar(uint p0, uint p1, sbyte* p2, int p3, char* p4, int p5);
@@ -136,52 +136,52 @@ internal unsafe partial class Module1
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void delete(void* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("vcruntime140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void __std_exception_copy(__std_exception_data* p0, __std_exception_data* p1);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int ImpersonateLoggedOnUser(void* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("ucrtbase.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int wcscpy_s(char* p0, ulong p1, char* p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int LogonUserA(sbyte* p0, sbyte* p1, sbyte* p2, uint p3, uint p4, void** p5);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int OpenProcessToken(void* p0, uint p1, void** p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("msvcp140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void ReleaseNativeString(sbyte* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("msvcp140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void ReleaseNativeBuffer(sbyte* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("msvcp140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void ReleaseNativeHandle();
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("msvcp140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void __ExceptionPtrCopy(void* p0, void* p1);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int CreateProcessAsUserW(void* p0, char* p1, char* p2, _SECURITY_ATTRIBUTES* p3, _SECURITY_ATTRIBUTES* p4, int p5, uint p6, void* p7, char* p8, _STARTUPINFOW* p9, _PROCESS_INFORMATION* p10);
@@ -190,22 +190,22 @@ internal unsafe partial class Module1
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void* AllocateRawMemory(ulong p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("vcruntime140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int DuplicateTokenEx(void* p0, uint p1, _SECURITY_ATTRIBUTES* p2, _SECURITY_IMPERSONATION_LEVEL p3, _TOKEN_TYPE p4, void** p5);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void* GetCurrentProcess();
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("vcruntime140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void* memmove(void* p0, void* p1, ulong p2);
@@ -218,162 +218,162 @@ internal unsafe partial class Module1
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void ReleaseMemory(void* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("vcruntime140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void __std_exception_destroy(__std_exception_data* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe uint GetSecurityDescriptorLength(void* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("mpr.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe uint WNetGetUniversalNameW(char* p0, uint p1, void* p2, uint* p3);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe uint GetTempPathW(uint p0, char* p1);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int GetSecurityDescriptorSacl(void* p0, int* p1, _ACL** p2, int* p3);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int GetSecurityDescriptorDacl(void* p0, int* p1, _ACL** p2, int* p3);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int GetSecurityDescriptorGroup(void* p0, void** p1, int* p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void* GlobalFree(void* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int DeleteFileW(char* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void* GlobalAlloc(uint p0, ulong p1);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int GetFileAttributesExW(char* p0, _GET_FILEEX_INFO_LEVELS p1, void* p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe uint SetNamedSecurityInfoW(char* p0, _SE_OBJECT_TYPE p1, uint p2, void* p3, void* p4, _ACL* p5, _ACL* p6);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int GetSecurityDescriptorControl(void* p0, ushort* p1, uint* p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe uint GetNamedSecurityInfoW(char* p0, _SE_OBJECT_TYPE p1, uint p2, void** p3, void** p4, _ACL** p5, _ACL** p6, void** p7);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int SetFileAttributesW(char* p0, uint p1);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int GetSecurityDescriptorOwner(void* p0, void** p1, int* p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void* CreateFileW(char* p0, uint p1, uint p2, _SECURITY_ATTRIBUTES* p3, uint p4, uint p5, void* p6);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int FindClose(void* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("ucrtbase.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern int iswspace(ushort p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe uint SetFilePointer(void* p0, int p1, int* p2, uint p3);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe uint SetSecurityInfo(void* p0, _SE_OBJECT_TYPE p1, uint p2, void* p3, void* p4, _ACL* p5, _ACL* p6);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int SetFileTime(void* p0, _FILETIME* p1, _FILETIME* p2, _FILETIME* p3);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe uint GetFullPathNameW(char* p0, uint p1, char* p2, char** p3);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void* FindFirstFileExW(char* p0, _FINDEX_INFO_LEVELS p1, void* p2, _FINDEX_SEARCH_OPS p3, void* p4, uint p5);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int GetFileSizeEx(void* p0, _LARGE_INTEGER* p1);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int GetFileInformationByHandleEx(void* p0, _FILE_INFO_BY_HANDLE_CLASS p1, void* p2, uint p3);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe uint GetSecurityInfo(void* p0, _SE_OBJECT_TYPE p1, uint p2, void** p3, void** p4, _ACL** p5, _ACL** p6, void** p7);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("shell32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe HINSTANCE__* ShellExecuteW(HWND__* p0, char* p1, char* p2, char* p3, char* p4, int p5);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int LookupPrivilegeValueW(char* p0, char* p1, _LUID* p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int AllocateAndInitializeSid(_SID_IDENTIFIER_AUTHORITY* p0, byte p1, uint p2, uint p3, uint p4, uint p5, uint p6, uint p7, uint p8, uint p9, void** p10);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe uint SetEntriesInAclW(uint p0, _EXPLICIT_ACCESS_W* p1, _ACL* p2, _ACL** p3);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void* FreeSid(void* p0);
@@ -426,17 +426,17 @@ internal unsafe partial class Module1
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe std.ao* ConcatenateStrings(std.ao* p0, std.ao* p1, sbyte* p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int DeleteVolumeMountPointW(char* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int GetVolumeNameForVolumeMountPointW(char* p0, char* p1, uint p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int GetVolumeInformationW(char* p0, char* p1, uint p2, uint* p3, uint* p4, uint* p5, char* p6, uint p7);
@@ -445,27 +445,27 @@ internal unsafe partial class Module1
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int _vsnwprintf(char* p0, ulong p1, char* p2, sbyte* p3);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("msvcp140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe ulong GetLocaleId(std.locale.id* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("msvcp140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void _Incref_facet(std.locale._Locimp* p0, std.locale.facet* p1, ulong p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("msvcp140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int ConvertMultiByteString(std.ch* p0, _Mbstatet* p1, sbyte* p2, sbyte* p3, sbyte** p4, char* p5, char* p6, char** p7);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("msvcp140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe std.ch* AdvanceCharTraits(std.ch* p0, ulong p1);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("msvcp140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void DestroyCharTraits(std.ch* p0);
@@ -514,132 +514,132 @@ internal unsafe partial class Module1
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void SetLongField(JNIEnv_* p0, _jobject* p1, _jfieldID* p2, long p3);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("msvcp140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe std.dj* AppendStringLiteral(std.dj* p0, sbyte* p1);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int CreateWellKnownSid(WELL_KNOWN_SID_TYPE p0, void* p1, void* p2, uint* p3);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("msvcp140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe std.locale._Locimp* CreateLocaleImpl([MarshalAs(UnmanagedType.U1)] bool p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("msvcp140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe std.locale._Locimp* CloneLocaleImpl(std.locale._Locimp* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("advapi32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int CheckTokenMembership(void* p0, void* p1, int* p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("ole32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void CoUninitialize();
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int DeviceIoControl(void* p0, uint p1, void* p2, uint p3, void* p4, uint p5, uint* p6, _OVERLAPPED* p7);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("ole32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int CoInitialize(void* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern uint GetTickCount();
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("ole32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int CoCreateInstance(_GUID* p0, IUnknown* p1, uint p2, _GUID* p3, void** p4);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int FindNextFileW(void* p0, _WIN32_FIND_DATAW* p1);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void* FindFirstFileW(char* p0, _WIN32_FIND_DATAW* p1);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int GetFileInformationByHandle(void* p0, _BY_HANDLE_FILE_INFORMATION* p1);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe uint GetFileAttributesW(char* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe uint GetFinalPathNameByHandleW(void* p0, char* p1, uint p2, uint p3);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void* FindFirstFileNameW(char* p0, uint p1, uint* p2, char* p3);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int GetVolumePathNameW(char* p0, char* p1, uint p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int FindNextFileNameW(void* p0, uint* p1, char* p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("ucrtbase.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int wcscat_s(char* p0, ulong p1, char* p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int RemoveDirectoryW(char* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int FlushFileBuffers(void* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int CreateDirectoryW(char* p0, _SECURITY_ATTRIBUTES* p1);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int CreateHardLinkW(char* p0, char* p1, _SECURITY_ATTRIBUTES* p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe byte CreateSymbolicLinkW(char* p0, char* p1, uint p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int VerifyVersionInfoW(_OSVERSIONINFOEXW* p0, uint p1, ulong p2);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern ulong VerSetConditionMask(ulong p0, uint p1, byte p2);
@@ -648,17 +648,17 @@ internal unsafe partial class Module1
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void* _getFiberPtrId();
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("ucrtbase.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void _cexit();
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("kernel32.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void Sleep(uint p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("ucrtbase.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void abort();
@@ -667,15 +667,160 @@ internal unsafe partial class Module1
   [SuppressUnmanagedCodeSecurity]
   internal static extern void __security_init_cookie();
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("vcruntime140.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-  [DllImport("", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("ucrtbase.dll", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void terminate();
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe void* ayu(ulong p0, ulong p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe void ayv(void* p0, ulong p1, ulong p2);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe void baj(std.ao* p0, ulong p1, sbyte p2);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe void bbg(std.ap* p0, [MarshalAs(UnmanagedType.U1)] bool p1, ulong p2);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe std.ap* bbh(std.ap* p0, std.ap* p1, ulong p2, ulong p3);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe void bbi(std.ap* p0, std.ap* p1);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe void bbj(std.ao* p0, [MarshalAs(UnmanagedType.U1)] bool p1, ulong p2);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe std.ao* bbk(std.ao* p0, std.ao* p1, ulong p2, ulong p3);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe void bbm(std.ao* p0, std.ao* p1);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe void bgh(RegisterMonitorCallBack* p0);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe void bgk(RegisterMonitorCompletionCallBack* p0);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe void bgn(RegisterCallBack* p0);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe void bgq(RegisterNotifyCallBack* p0);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe void bhq(FilePropertyData* p0);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe void bhx(VolumePropertyData* p0);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe javaJunctionDataInterface* bib(javaJunctionDataInterface* p0, JNIEnv_* p1, _jobject* p2);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe std.ap* bjd(std.ap* p0, std.ap* p1, ulong p2, ulong p3);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe std.ap* bjt(std.ap* p0, ulong p1, ulong p2, std.ap* p3, ulong p4, ulong p5);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  [return: MarshalAs(UnmanagedType.U1)]
+  internal static extern unsafe bool bkh(CQueryContinue* p0);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  [return: MarshalAs(UnmanagedType.U1)]
+  internal static extern unsafe bool bkv(JunctionPoint* p0, std.ap* p1, _REPARSE_DATA_BUFFER* p2);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe void bmy(std.mw* p0);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe std.na* bnk(std.nc* p0, long p1, long p2);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  [return: MarshalAs(UnmanagedType.U1)]
+  internal static extern bool bpu();
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  [return: MarshalAs(UnmanagedType.U1)]
+  internal static extern bool bpv();
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern void bpy();
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe void bqm(DomainHooks.LanguageSupport* p0);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern void bqp();
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern void brc(object p0);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern object brd();
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern void bre();
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe int IsEqualGUID(_GUID* p0, _GUID* p1);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  [return: MarshalAs(UnmanagedType.U1)]
+  internal static extern bool IsWindowsVersionOrGreater(ushort p0, ushort p1, ushort p2);
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern void _app_exit_callback();
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern void _exit_callback();
+
+  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+  [SuppressUnmanagedCodeSecurity]
+  internal static extern unsafe void __ehvec_dtor(void* p0, ulong p1, ulong p2, delegate*<void*, void> p3);
 
   internal static unsafe char* wmemmove(char* _S1, char* _S2, ulong _N)
   {
@@ -1352,6 +1497,24 @@ internal unsafe partial class Module1
     return (void*) _this;
   }
 
+  internal static unsafe void InvokeCallBack(RegisterCallBack* _this, char* text)
+  {
+    // The block's first 8 bytes hold the address of its cdecl function, which takes the block and
+    // a null-terminated UTF-16 text.
+    ((delegate* unmanaged[Cdecl]<RegisterCallBack*, char*, void>) *(long*) _this)(_this, text);
+  }
+
+  internal static unsafe void InvokeMonitorCallBack(RegisterMonitorCallBack* _this, char* text)
+  {
+    ((delegate* unmanaged[Cdecl]<RegisterMonitorCallBack*, char*, void>) *(long*) _this)(_this, text);
+  }
+
+  internal static unsafe void InvokeMonitorCompletionCallBack(RegisterMonitorCompletionCallBack* _this)
+  {
+    // A completion carries no text, so null is passed.
+    ((delegate* unmanaged[Cdecl]<RegisterMonitorCompletionCallBack*, char*, void>) *(long*) _this)(_this, null);
+  }
+
   internal static unsafe int ValidateBufferSize(char* pszDest, ulong cchDest, ulong cchMax)
   {
     int result = 0;
@@ -1364,7 +1527,6 @@ internal unsafe partial class Module1
 
   internal static unsafe byte Java_com_lorreza_util_windows_nativeifs_WindowsProcessNative_ImpersonateUser(JNIEnv_* env, _jobject* jobj, _jstring* user, _jstring* password)
   {
-    Debugger.Launch();
     // Returns 1 to Java only when the impersonation API reports exactly 1. Any other result is
     // passed on as 0.
     return (byte) (ImpersonateAPI.Instance.ImpersonateUser(Tools.strConvertures.GetStringFromJava(env, user), Tools.strConvertures.GetStringFromJava(env, password)) == 1 ? 1 : 0);
@@ -2502,4 +2664,24 @@ internal unsafe partial class Module1
   internal static ulong __exit_list_size_app_domain;
   [FixedAddressValueType]
   internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+  [FixedAddressValueType]
+  internal static bool aum;
+  [FixedAddressValueType]
+  internal static int aun;
+  [FixedAddressValueType]
+  internal static bool aup;
+  [FixedAddressValueType]
+  internal static bool aus;
+  [FixedAddressValueType]
+  internal static bool auk;
+  [FixedAddressValueType]
+  internal static unsafe delegate*<void>* awt;
+  [FixedAddressValueType]
+  internal static ulong awu;
+  [FixedAddressValueType]
+  internal static unsafe delegate*<void>* awx;
+  [FixedAddressValueType]
+  internal static uint __scrt_native_dllmain_reason;
+  [FixedAddressValueType]
+  internal static __scrt_native_startup_state __scrt_current_native_startup_state;
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Security;
 
@@ -120,5 +121,64 @@ namespace DomainHooks
             : base()
         {
         }
+    }
+
+    /// <summary>
+    /// How far the module's startup or shutdown has come.
+    /// </summary>
+    internal enum Progress
+    {
+        NotStarted = 0,
+        Started = 1,
+        Finished = 2
+    }
+
+    /// <summary>
+    /// The native loading context: one slot holding the GCHandle of the message that a load
+    /// failure reports.
+    /// </summary>
+    [NativeCppClass]
+    [StructLayout(LayoutKind.Sequential, Size = 8)]
+    internal struct LanguageSupport
+    {
+        private long data;
+    }
+
+    /// <summary>
+    /// Marks this module, so its handle can be found through typeof(ThisModule).Module.
+    /// </summary>
+    internal class ThisModule
+    {
+    }
+
+    /// <summary>
+    /// Thrown when the module fails to load; the message names the last stage reached.
+    /// </summary>
+    internal class ModuleLoadException : Exception
+    {
+        public ModuleLoadException(string message)
+            : base(message)
+        {
+        }
+
+        public ModuleLoadException(string message, Exception innerException)
+            : base(message, innerException)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Thrown when undoing a failed load fails too: the inner exception is the first failure,
+    /// NestedException the one raised while undoing it.
+    /// </summary>
+    internal class ModuleLoadExceptionHandlerException : ModuleLoadException
+    {
+        public ModuleLoadExceptionHandlerException(string message, Exception innerException, Exception nestedException)
+            : base(message, innerException)
+        {
+            NestedException = nestedException;
+        }
+
+        public Exception NestedException { get; }
     }
 }
