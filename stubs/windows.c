@@ -392,17 +392,23 @@ static void free_list(char **list)
     free(list);
 }
 
+static int is_file(const char *path)
+{
+    struct stat st;
+    return stat(path, &st) == 0 && S_ISREG(st.st_mode);
+}
+
 /* The file to run: a name with a slash as it is, any other name from PATH. */
 static char *find_program(const char *name)
 {
     if (strchr(name, '/'))
-        return access(name, F_OK) == 0 ? strdup(name) : NULL;
+        return is_file(name) ? strdup(name) : NULL;
     const char *path = getenv("PATH");
-    while (path && *path) {
+    while (*name && path && *path) {
         size_t length = strcspn(path, ":");
         char *candidate = malloc(length + strlen(name) + 2);
         sprintf(candidate, "%.*s/%s", (int)length, path, name);
-        if (access(candidate, X_OK) == 0)
+        if (is_file(candidate) && access(candidate, X_OK) == 0)
             return candidate;
         free(candidate);
         path += length + (path[length] == ':');

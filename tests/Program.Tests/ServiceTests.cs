@@ -43,11 +43,11 @@ namespace Program.Tests
             return condition();
         }
 
-        private static string StartService(int javaSeconds)
+        private static string StartService(int javaSeconds, string serviceExe = null)
         {
             Assert.True(WaitFor(() => !File.Exists(LockFile)), "another service instance runs");
             string logDir = NewLogDir();
-            var startInfo = new ProcessStartInfo("mono-service", "\"" + ServiceExe + "\"") { UseShellExecute = false };
+            var startInfo = new ProcessStartInfo("mono-service", "\"" + (serviceExe ?? ServiceExe) + "\"") { UseShellExecute = false };
             startInfo.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + logDir;
             startInfo.EnvironmentVariables["JAVA_STUB_SECONDS"] = javaSeconds.ToString();
             Process.Start(startInfo).WaitForExit();
@@ -82,6 +82,20 @@ namespace Program.Tests
             Assert.True(WaitFor(() => !Directory.Exists("/proc/" + pid)), "the service did not stop itself");
             Assert.Matches(@"\d+ is active: False", Log(logDir));
             Assert.Contains("ServiceJava.OnStop: Is not Running", Log(logDir));
+        }
+
+        [Fact]
+        public void AnExecutorThatCannotStartIsLoggedAndTheServiceStopsItself()
+        {
+            // A copy of the service with no jre folder beside it.
+            string dir = NewLogDir();
+            string serviceExe = Path.Combine(dir, "DataBackupService.exe");
+            File.Copy(ServiceExe, serviceExe);
+            File.Copy(Path.Combine(Path.GetDirectoryName(ServiceExe), "libadvapi32.so"), Path.Combine(dir, "libadvapi32.so"));
+            string logDir = StartService(0, serviceExe);
+            Assert.True(WaitFor(() => !File.Exists(LockFile)), "the service did not stop itself");
+            Assert.Contains("Executer Error:", Log(logDir));
+            Assert.Contains("DataBackupServace is active: false", Log(logDir));
         }
 
         [Fact]

@@ -184,6 +184,9 @@ namespace Program.Tests
             var process = new ProcessWrapper();
             Assert.Equal(0, process.runProcess(Ansi("/no/such/program"), null));
             Assert.Equal("The system cannot find the file specified.", process.GetErrorMSG());
+            // A null path reads as an empty name, which names no program either.
+            Assert.Equal(0, process.runProcess(null, null));
+            Assert.Equal("The system cannot find the file specified.", process.GetErrorMSG());
         }
     }
 
