@@ -41,7 +41,6 @@ struct handle {
     enum kind kind;
     uid_t uid;   /* TOKEN: the user */
     int fd;      /* FILE_HANDLE */
-    pid_t pid;   /* PROCESS */
 };
 
 static __thread unsigned last_error;
@@ -499,10 +498,8 @@ int CreateProcessAsUserW(void *token, const uint16_t *application, const uint16_
         free_list(envp);
     if (pid < 0)
         return errno_error();
-    struct handle *process = new_handle(PROCESS), *thread = new_handle(PROCESS);
-    process->pid = thread->pid = pid;
-    process_information[0] = process;
-    process_information[1] = thread;
+    process_information[0] = new_handle(PROCESS);
+    process_information[1] = new_handle(PROCESS);
     ((unsigned *)process_information)[4] = ((unsigned *)process_information)[5] = (unsigned)pid;
     return 1;
 }
