@@ -128,6 +128,7 @@ internal unsafe partial class Module1
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe int MultiByteToWideChar(uint p0, uint p1, sbyte* p2, int p3, char* p4, int p5);
 
+  [DllImport("ucrtbase.dll", EntryPoint = "free", ExactSpelling = false, PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void delete(void* p0, ulong p1);
@@ -721,9 +722,10 @@ internal unsafe partial class Module1
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void bgk(RegisterMonitorCompletionCallBack* p0);
 
-  [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-  [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void bgn(RegisterCallBack* p0);
+  // A block's first 8 bytes hold its function's address and the rest is the glue's: WinNative has nothing in it to release.
+  internal static unsafe void bgn(RegisterCallBack* p0)
+  {
+  }
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]

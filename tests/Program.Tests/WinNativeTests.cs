@@ -274,6 +274,11 @@ namespace Program.Tests
             var watcher = FileSystemWatcherManager.GetInstance().op_Subscript(0);
             watcher.Path = dir;
             Assert.True(FileSystemWatcherManager.GetInstance().setEnableRaisingEvents(0, true));
+            // One block for each event, each freed by the dispose.
+            FileSystemWatcherManager.GetInstance().RegisterOnChangeHandler((RegisterCallBack*)CallBackBlock.Create(_ => { }));
+            FileSystemWatcherManager.GetInstance().RegisterOnCreatedHandler((RegisterCallBack*)CallBackBlock.Create(_ => { }));
+            FileSystemWatcherManager.GetInstance().RegisterOnDeletedHandler((RegisterCallBack*)CallBackBlock.Create(_ => { }));
+            FileSystemWatcherManager.GetInstance().RegisterOnRenamedHandler((RegisterCallBack*)CallBackBlock.Create(_ => { }));
 
             FileSystemWatcherManager.GetInstance().Dispose();
             Assert.False(watcher.EnableRaisingEvents);
