@@ -55,8 +55,10 @@ namespace Program.Tests
             return logDir;
         }
 
-        private static void StopService()
+        // A stop of a running service comes once its executor runs: its first line is in the log.
+        private static void StopService(string logDir)
         {
+            Assert.True(WaitFor(() => Log(logDir).Contains("java.exe -noverify")), Log(logDir));
             Process.Start("kill", "-TERM " + File.ReadAllText(LockFile).Trim()).WaitForExit();
             Assert.True(WaitFor(() => !File.Exists(LockFile)));
         }
@@ -102,7 +104,7 @@ namespace Program.Tests
         public void StopWhileTheExecutorRunsKillsIt()
         {
             string logDir = StartService(60);
-            StopService();
+            StopService(logDir);
             string log = Log(logDir);
             Assert.Contains("ServiceJava.OnStop: Is Running", log);
             Assert.Contains("ServiceJava.OnStop: Exiting", log);
@@ -133,7 +135,7 @@ namespace Program.Tests
                 .Invoke(installer, new object[] { new Hashtable() });
             Assert.True(WaitFor(() => File.Exists(LockFile)));
             Assert.True(WaitFor(() => Log(logDir).Contains("ServiceJava.OnStart: Exiting")), Log(logDir));
-            StopService();
+            StopService(logDir);
         }
     }
 }
