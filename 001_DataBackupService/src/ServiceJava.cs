@@ -107,8 +107,8 @@ namespace DataBackupService
                 }
                 javaProcess.Refresh();
                 javaProcess.OutputDataReceived += JavaProcess_OutputDataReceived;
-                javaProcess.BeginErrorReadLine();
                 javaProcess.ErrorDataReceived += JavaProcess_ErrorDataReceived;
+                javaProcess.BeginErrorReadLine();
                 javaProcess.BeginOutputReadLine();
                 javaProcess.WaitForExit();
                 IsRuning = false;
