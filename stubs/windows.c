@@ -40,12 +40,14 @@ struct handle {
     unsigned magic;
     enum kind kind;
     uid_t uid;   /* TOKEN: the user */
+    int interactive; /* TOKEN: from an interactive logon, so holding the interactive SID */
     int fd;      /* FILE_HANDLE */
 };
 
 static __thread unsigned last_error;
 /* The user the calling thread impersonates, or -1 for none. */
 static __thread long impersonated_uid = -1;
+static __thread int impersonated_interactive;
 
 static int fail(unsigned error)
 {
@@ -258,6 +260,7 @@ int LogonUserA(const char *user, const char *domain, const char *password, unsig
         return fail(ERROR_LOGON_FAILURE);
     struct handle *h = new_handle(TOKEN);
     h->uid = pw->pw_uid;
+    h->interactive = type == 2; /* LOGON32_LOGON_INTERACTIVE */
     *token = h;
     return 1;
 }
@@ -280,6 +283,7 @@ int DuplicateTokenEx(void *existing, unsigned access, void *security, int level,
         return fail(ERROR_INVALID_HANDLE);
     struct handle *h = new_handle(TOKEN);
     h->uid = from->uid;
+    h->interactive = from->interactive;
     *token = h;
     return 1;
 }
@@ -290,12 +294,14 @@ int ImpersonateLoggedOnUser(void *token)
     if (!h)
         return fail(ERROR_INVALID_HANDLE);
     impersonated_uid = h->uid;
+    impersonated_interactive = h->interactive;
     return 1;
 }
 
 int RevertToSelf(void)
 {
     impersonated_uid = -1;
+    impersonated_interactive = 0;
     return 1;
 }
 
@@ -327,19 +333,24 @@ int CreateWellKnownSid(int type, void *domain, unsigned char *sid, unsigned *siz
     return fail(ERROR_INVALID_PARAMETER);
 }
 
-/* root holds the local-system and administrator SIDs; other users none of these. */
+/* root holds the local-system and administrator SIDs; other users none of these. A token from
+ * an interactive logon holds the interactive SID. */
 int CheckTokenMembership(void *token, unsigned char *sid, int *is_member)
 {
     struct handle *h = as(token, TOKEN);
     if (token && !h)
         return fail(ERROR_INVALID_HANDLE);
     long uid = h ? (long)h->uid : impersonated_uid >= 0 ? impersonated_uid : (long)geteuid();
-    unsigned char system_sid[16], admin_sid[16];
+    int interactive = h ? h->interactive : impersonated_uid >= 0 && impersonated_interactive;
+    unsigned char system_sid[16], admin_sid[16], interactive_sid[16];
     unsigned size = sizeof system_sid;
     CreateWellKnownSid(22, NULL, system_sid, &size);
     size = sizeof admin_sid;
     CreateWellKnownSid(26, NULL, admin_sid, &size);
-    *is_member = uid == 0 && (memcmp(sid, system_sid, 12) == 0 || memcmp(sid, admin_sid, 16) == 0);
+    size = sizeof interactive_sid;
+    CreateWellKnownSid(11, NULL, interactive_sid, &size);
+    *is_member = (uid == 0 && (memcmp(sid, system_sid, 12) == 0 || memcmp(sid, admin_sid, 16) == 0))
+                 || (interactive && memcmp(sid, interactive_sid, 12) == 0);
     return 1;
 }
 

@@ -58,7 +58,8 @@ namespace Program.Tests
             return Module1.Java_com_lorreza_util_windows_nativeifs_WindowsProcessNative_RevertToSelf(Env, null);
         }
 
-        // Tests and CI run as root, which holds the administrator SID; nobody does not.
+        // Tests and CI run as root, which holds the administrator SID; nobody does not, and its
+        // interactive logon's interactive SID gives no administrator rights.
         [Fact]
         public void ImpersonatingAKnownUserChangesWhoIsCheckedUntilReverted()
         {

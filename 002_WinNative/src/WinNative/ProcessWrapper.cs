@@ -71,8 +71,8 @@ namespace WinNative
 
         public int IsCurrentUserAdmin()
         {
-            // Returns 1 if any of these SIDs matches, so interactive users and backup operators
-            // also count here, not only administrators.
+            // Returns 1 if any of these SIDs matches, so backup operators also count here, not
+            // only administrators.
             if (CheckSSIDIsAdmin(WELL_KNOWN_SID_TYPE.WinLocalSystemSid))
             {
                 return 1;
@@ -82,10 +82,6 @@ namespace WinNative
                 return 1;
             }
             if (CheckSSIDIsAdmin(WELL_KNOWN_SID_TYPE.WinBuiltinAdministratorsSid))
-            {
-                return 1;
-            }
-            if (CheckSSIDIsAdmin(WELL_KNOWN_SID_TYPE.WinInteractiveSid))
             {
                 return 1;
             }
