@@ -1886,11 +1886,12 @@ internal unsafe partial class Module1
   internal static unsafe bool HasReparseTag(JunctionPoint* _this, std.ap* path, uint reparse_tag)
   {
     // Reads up to 4096 bytes of reparse data. The first 32-bit field of the buffer is the reparse
-    // tag, which is compared with the requested tag. If the read fails, the result is false.
+    // tag, which is compared with the requested tag. If the read fails, the result is false. The
+    // buffer is released either way.
     _REPARSE_DATA_BUFFER* reparseDataBuffer = (_REPARSE_DATA_BUFFER*) Module1.AllocateMemory(4096UL);
-    if (Module1.bkv(_this, path, reparseDataBuffer))
-      return *(int*) reparseDataBuffer == (int) reparse_tag;
-    return false;
+    bool hasTag = Module1.bkv(_this, path, reparseDataBuffer) && *(int*) reparseDataBuffer == (int) reparse_tag;
+    Module1.ReleaseMemory((void*) reparseDataBuffer);
+    return hasTag;
   }
 
   internal static unsafe std.ap* GetValue(std.mx* _This)
