@@ -191,8 +191,7 @@ namespace Program.Tests
         }
     }
 
-    // The watchers live in one shared manager, which a dispose empties for good: each test starts
-    // from a new one.
+    // The watchers live in one shared manager: each test starts from a new one.
     public unsafe class FileWatcherTests : IDisposable
     {
         private static readonly JNIEnv_* Env = Jvm.Env;
@@ -268,22 +267,29 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void DisposeStopsAndRemovesEveryWatcher()
+        public void DisposeWaitsForARunningHandlerThenStopsAndRemovesEveryWatcher()
         {
-            string dir = Path.GetTempPath();
+            string dir = Path.Combine(Path.GetTempPath(), "watched-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
             AddWatcher();
             var watcher = FileSystemWatcherManager.GetInstance().op_Subscript(0);
             watcher.Path = dir;
             Assert.True(FileSystemWatcherManager.GetInstance().setEnableRaisingEvents(0, true));
-            // One block for each event, each freed by the dispose.
+            // One block for each event, each freed by the dispose; the one for created files is
+            // still running when the dispose begins.
+            var running = new ManualResetEventSlim();
+            bool finished = false;
             FileSystemWatcherManager.GetInstance().RegisterOnChangeHandler((RegisterCallBack*)CallBackBlock.Create(_ => { }));
-            FileSystemWatcherManager.GetInstance().RegisterOnCreatedHandler((RegisterCallBack*)CallBackBlock.Create(_ => { }));
+            FileSystemWatcherManager.GetInstance().RegisterOnCreatedHandler((RegisterCallBack*)CallBackBlock.Create(_ => { running.Set(); Thread.Sleep(1000); finished = true; }));
             FileSystemWatcherManager.GetInstance().RegisterOnDeletedHandler((RegisterCallBack*)CallBackBlock.Create(_ => { }));
             FileSystemWatcherManager.GetInstance().RegisterOnRenamedHandler((RegisterCallBack*)CallBackBlock.Create(_ => { }));
+            File.WriteAllText(Path.Combine(dir, "new.txt"), "x");
+            Assert.True(running.Wait(10000));
 
             FileSystemWatcherManager.GetInstance().Dispose();
+            Assert.True(finished);
             Assert.False(watcher.EnableRaisingEvents);
-            Assert.Throws<NullReferenceException>(() => FileSystemWatcherManager.GetInstance().Count);
+            Assert.Equal(0, FileSystemWatcherManager.GetInstance().Count);
         }
     }
 }

@@ -3,36 +3,40 @@ namespace WinNative
     public partial class FileSystemWatcherManager
     {
         // Each handler hands the event's full path to the block registered for its kind, and does
-        // nothing when none is.
+        // nothing when none is. The block is read and called under _HandlerLock, so a dispose or a
+        // new registration waits for a call that is running before it releases the block.
         private unsafe void OnChanged(object source, System.IO.FileSystemEventArgs e)
         {
-            Notify(OnChangeHandler, e.FullPath);
+            Notify(ref OnChangeHandler, e.FullPath);
         }
 
         private unsafe void OnCreated(object source, System.IO.FileSystemEventArgs e)
         {
-            Notify(OnCreatedHandler, e.FullPath);
+            Notify(ref OnCreatedHandler, e.FullPath);
         }
 
         private unsafe void OnDeleted(object source, System.IO.FileSystemEventArgs e)
         {
-            Notify(OnDeletedHandler, e.FullPath);
+            Notify(ref OnDeletedHandler, e.FullPath);
         }
 
         private unsafe void OnRenamed(object source, System.IO.RenamedEventArgs e)
         {
-            Notify(OnRenamedHandler, e.FullPath);
+            Notify(ref OnRenamedHandler, e.FullPath);
         }
 
-        private static unsafe void Notify(RegisterCallBack* handler, string path)
+        private static unsafe void Notify(ref RegisterCallBack* handler, string path)
         {
-            if (handler == null)
+            lock (_HandlerLock)
             {
-                return;
-            }
-            fixed (char* text = path)
-            {
-                Module1.InvokeCallBack(handler, text);
+                if (handler == null)
+                {
+                    return;
+                }
+                fixed (char* text = path)
+                {
+                    Module1.InvokeCallBack(handler, text);
+                }
             }
         }
     }

@@ -25,6 +25,10 @@ namespace WinNative
         public unsafe RegisterCallBack* OnCreatedHandler;
         public unsafe RegisterCallBack* OnDeletedHandler;
         public unsafe RegisterCallBack* OnRenamedHandler;
+        /// <summary>
+        /// Held while a block is called, released or replaced, so none is freed while in use.
+        /// </summary>
+        private static readonly object _HandlerLock = new object();
 
         //--------------------------------------------------
         //must do all release here
@@ -37,8 +41,10 @@ namespace WinNative
                 do
                 {
                     // Events are turned off before the watcher leaves the list, so no new change
-                    // reaches a callback that is about to be freed below.
+                    // reaches a callback that is about to be freed below, and the watcher's own
+                    // handle and buffer are released.
                     GetInstance().op_Subscript(0).EnableRaisingEvents = false;
+                    GetInstance().op_Subscript(0).Dispose();
                     // Removing at index 0 until Count is zero empties the list front to back; each
                     // pass shifts the rest down by one.
                     GetInstance()._Watchers.RemoveAt(0);
@@ -52,8 +58,7 @@ namespace WinNative
             {
                 val.Dispose();
             }
-            // After this, Count and op_Subscript fail on a null list until a new manager is built,
-            // and GetInstance keeps returning this same instance.
+            // The manager is dropped at the end, so later calls get a new one with an empty list.
             GetInstance()._Watchers = null;
             // The callbacks are released only after the watchers are stopped, so no event handler
             // runs against a block that has already been deleted.
@@ -64,6 +69,7 @@ namespace WinNative
                 Module1.bgn(ptr);
                 // The 72 passed here matches the Size = 72 declared on RegisterCallBack.
                 Module1.delete(ptr, 72uL);
+                OnRenamedHandler = null;
             }
 
             RegisterCallBack* val3 = OnDeletedHandler;
@@ -72,6 +78,7 @@ namespace WinNative
                 RegisterCallBack* ptr2 = val3;
                 Module1.bgn(ptr2);
                 Module1.delete(ptr2, 72uL);
+                OnDeletedHandler = null;
             }
 
             RegisterCallBack* val4 = OnCreatedHandler;
@@ -80,6 +87,7 @@ namespace WinNative
                 RegisterCallBack* ptr3 = val4;
                 Module1.bgn(ptr3);
                 Module1.delete(ptr3, 72uL);
+                OnCreatedHandler = null;
             }
 
             RegisterCallBack* val5 = OnChangeHandler;
@@ -88,7 +96,9 @@ namespace WinNative
                 RegisterCallBack* ptr4 = val5;
                 Module1.bgn(ptr4);
                 Module1.delete(ptr4, 72uL);
+                OnChangeHandler = null;
             }
+            _Inst = null;
         }
 
         //--------------------------------------------------
@@ -104,8 +114,7 @@ namespace WinNative
         }
 
         /// <summary>
-        /// Reads the singleton's list, not this instance's, and throws if ReleaseResources has
-        /// already nulled it.
+        /// Reads the singleton's list, not this instance's.
         /// </summary>
         public int Count
         {
@@ -236,24 +245,37 @@ namespace WinNative
         //--------------------------------------------------
         public unsafe void RegisterOnChangeHandler(RegisterCallBack* regHandler)
         {
-            // Overwrites any earlier pointer without freeing it. ReleaseResources only deletes the
-            // blocks that are registered at the time it runs.
-            this.OnChangeHandler = regHandler;
+            ReplaceHandler(ref this.OnChangeHandler, regHandler);
         }
 
         public unsafe void RegisterOnCreatedHandler(RegisterCallBack* regHandler)
         {
-            this.OnCreatedHandler = regHandler;
+            ReplaceHandler(ref this.OnCreatedHandler, regHandler);
         }
 
         public unsafe void RegisterOnDeletedHandler(RegisterCallBack* regHandler)
         {
-            this.OnDeletedHandler = regHandler;
+            ReplaceHandler(ref this.OnDeletedHandler, regHandler);
         }
 
         public unsafe void RegisterOnRenamedHandler(RegisterCallBack* regHandler)
         {
-            this.OnRenamedHandler = regHandler;
+            ReplaceHandler(ref this.OnRenamedHandler, regHandler);
+        }
+
+        // An earlier block for the same event is released once no call to it runs, unless it is
+        // the block registered again.
+        private static unsafe void ReplaceHandler(ref RegisterCallBack* handler, RegisterCallBack* regHandler)
+        {
+            lock (_HandlerLock)
+            {
+                if (handler != null && handler != regHandler)
+                {
+                    Module1.bgn(handler);
+                    Module1.delete(handler, 72uL);
+                }
+                handler = regHandler;
+            }
         }
 
         //--------------------------------------------------
@@ -262,7 +284,10 @@ namespace WinNative
             // With no finalizer, only an explicit Dispose frees the native callback blocks.
             if (disposing)
             {
-                ReleaseResources();
+                lock (_HandlerLock)
+                {
+                    ReleaseResources();
+                }
             }
         }
 
