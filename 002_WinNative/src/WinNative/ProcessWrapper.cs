@@ -61,12 +61,12 @@ namespace WinNative
         {
             // -t 10 gives a 10-second delay. -d up:125:1 records the reason as planned, with major
             // code 125 and minor code 1.
-            System.Diagnostics.Process.Start("Shutdown", "-r -t 10 -d up:125:1");
+            System.Diagnostics.Process.Start("Shutdown", "-r -t 10 -d up:125:1")?.Dispose();
         }
 
         public void ShutdownSystem()
         {
-            System.Diagnostics.Process.Start("Shutdown", "-s -t 10 -d up:125:1");
+            System.Diagnostics.Process.Start("Shutdown", "-s -t 10 -d up:125:1")?.Dispose();
         }
 
         public int IsCurrentUserAdmin()

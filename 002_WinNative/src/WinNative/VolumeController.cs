@@ -16,9 +16,9 @@ namespace WinNative
         {
             void* intPtr = handle;
 
-            // The handle is not cleared after closing, so a second call closes the same value
-            // again.
+            // The handle is cleared after closing, so a later Dispose does not close it again.
             Module1.CloseHandle(intPtr);
+            handle = null;
         }
 
         public String GetErrorMessage()
@@ -27,10 +27,14 @@ namespace WinNative
         }
 
         /// <summary>
-        /// Frees nothing; the volume handle is closed only by CloseVolume.
+        /// Closes the volume handle if CloseVolume has not.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
+            if (handle != null)
+            {
+                CloseVolume();
+            }
         }
 
         public void Dispose()
