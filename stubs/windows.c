@@ -22,6 +22,7 @@
 #define ERROR_PATH_NOT_FOUND 3
 #define ERROR_ACCESS_DENIED 5
 #define ERROR_INVALID_HANDLE 6
+#define ERROR_INVALID_DATA 13
 #define ERROR_INVALID_PARAMETER 87
 #define ERROR_INSUFFICIENT_BUFFER 122
 #define ERROR_MR_MID_NOT_FOUND 317
@@ -245,9 +246,12 @@ int GetLastInputInfo(unsigned *info)
 /* ---- advapi32 ---- */
 
 /* The service manager records the status a service reports; with no service
- * manager here there is nothing to tell, so the report succeeds. */
-int SetServiceStatus(void *handle, void *status)
+ * manager here there is nothing to tell, so a report succeeds when its
+ * SERVICE_STATUS (seven 32-bit fields) holds a valid current state, the second. */
+int SetServiceStatus(void *handle, const uint32_t *status)
 {
+    if (status[1] < 1 || status[1] > 7)
+        return fail(ERROR_INVALID_DATA);
     return 1;
 }
 

@@ -113,6 +113,17 @@ namespace Program.Tests
             Assert.True(WaitFor(() => !Directory.Exists("/proc/" + executorId)));
         }
 
+        // OnStart and OnStop report the service's state through NativeCode.SetStatus.
+        [Fact]
+        public void TheStatusSetterPassesAStateTheServiceManagerAccepts()
+        {
+            Type nativeCode = typeof(ServiceJava).GetNestedType("NativeCode", BindingFlags.NonPublic);
+            Type statusType = nativeCode.GetNestedType("ServiceStatus");
+            object status = Activator.CreateInstance(statusType);
+            statusType.GetField("dwCurrentState").SetValue(status, Enum.Parse(nativeCode.GetNestedType("ServiceState"), "SERVICE_RUNNING"));
+            Assert.True((bool)nativeCode.GetMethod("SetStatus").Invoke(null, new object[] { IntPtr.Zero, status }));
+        }
+
         [Fact]
         public void InstallerHoldsTheSettingsAndStartsTheServiceAfterInstalling()
         {
