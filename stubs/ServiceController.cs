@@ -45,5 +45,10 @@ namespace DataBackupService
         {
             Process.Start("mono-service", "\"" + assemblyPath + "\"").WaitForExit();
         }
+
+        // Holds no service manager handle here, so there is nothing to release.
+        public void Dispose()
+        {
+        }
     }
 }

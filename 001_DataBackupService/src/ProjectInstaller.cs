@@ -21,6 +21,7 @@ namespace DataBackupService
         {
             ServiceController sc = new ServiceController("DataBackupService", Environment.MachineName);
             sc.Start();
+            sc.Dispose();
         }
     }
 }

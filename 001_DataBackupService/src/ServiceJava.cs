@@ -203,6 +203,7 @@ namespace DataBackupService
             {
                 sc.Stop();
             }
+            sc.Dispose();
         }
 
         protected override void OnStart(string[] args)
@@ -271,8 +272,9 @@ namespace DataBackupService
             };
             NativeCode.SetStatus(ServiceHandle, ref serviceStatus);
             // A stop that arrives while Java is still running kills the child process so it does
-            // not outlive the service.
-            if (IsRuning)
+            // not outlive the service. IsRuning is set just before the process is started, so the
+            // process may not be there yet.
+            if (IsRuning && javaProcess != null)
             {
                 eventLogs.WriteEntry("ServiceJava.OnStop: Is Running");
                 javaProcess.Refresh();
