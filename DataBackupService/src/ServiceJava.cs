@@ -8,10 +8,10 @@ namespace DataBackupService
 {
     public partial class ServiceJava : ServiceBase
     {
-        private const string ExicuterFile = "\\jre\\jre1.8.0_101\\bin\\java.exe";
+        private const string ExecutorFile = "\\jre\\jre1.8.0_101\\bin\\java.exe";
         private const string WorkingDir = @"C:\PROGRA~1\DATABA~1";
         private const int PollingTimeoutSeconds = 2;
-        private const string ExicuterArgs = @"-noverify -Djava.library.path=.\lib -Dcom.igeekinc.indelible.client.guiAppPath=""{0}"" -Djava.rmi.server.hostname=127.0.0.1 -Dfile.encoding=Cp1252 -classpath "".\jre\jre1.8.0_101\*;.\lib\*"" com.igeekinc.indelible.client.executor.Executor";
+        private const string ExecutorArgs = @"-noverify -Djava.library.path=.\lib -Dcom.igeekinc.indelible.client.guiAppPath=""{0}"" -Djava.rmi.server.hostname=127.0.0.1 -Dfile.encoding=Cp1252 -classpath "".\jre\jre1.8.0_101\*;.\lib\*"" com.igeekinc.indelible.client.executor.Executor";
 
         /// <summary>
         /// Starts true so no timer tick can act before OnStart has finished.
@@ -23,23 +23,23 @@ namespace DataBackupService
             get { return _ScManagerBusy; }
             set
             {
-                lock (_isBusy)
+                lock (_flagLock)
                 {
                     _ScManagerBusy = value;
                 }
             }
         }
 
-        private bool _IsRuning;
+        private bool _IsRunning;
 
-        private bool IsRuning
+        private bool IsRunning
         {
-            get { return _IsRuning; }
+            get { return _IsRunning; }
             set
             {
-                lock (_isBusy)
+                lock (_flagLock)
                 {
-                    _IsRuning = value;
+                    _IsRunning = value;
                 }
             }
         }
@@ -51,7 +51,7 @@ namespace DataBackupService
             get { return _IsStarted; }
             set
             {
-                lock (_isBusy)
+                lock (_flagLock)
                 {
                     _IsStarted = value;
                 }
@@ -82,8 +82,8 @@ namespace DataBackupService
             string dir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             var processStartInfo = new ProcessStartInfo
             {
-                FileName = dir + ExicuterFile,
-                Arguments = String.Format(ExicuterArgs, dir),
+                FileName = dir + ExecutorFile,
+                Arguments = String.Format(ExecutorArgs, dir),
                 WorkingDirectory = dir,
                 CreateNoWindow = true,
                 UseShellExecute = false,
@@ -94,10 +94,10 @@ namespace DataBackupService
             try
             {
                 // Set before Process.Start so the watchdog sees the executor as started and
-                // running from here on. Both the success path and the failure path clear IsRuning,
+                // running from here on. Both the success path and the failure path clear IsRunning,
                 // which lets the watchdog stop the service.
                 IsStarted = true;
-                IsRuning = true;
+                IsRunning = true;
                 javaProcess = Process.Start(processStartInfo);
                 // A null result means no new process was started. Throwing sends it to the catch,
                 // which logs it.
@@ -111,7 +111,7 @@ namespace DataBackupService
                 javaProcess.BeginErrorReadLine();
                 javaProcess.BeginOutputReadLine();
                 javaProcess.WaitForExit();
-                IsRuning = false;
+                IsRunning = false;
             }
             catch (Exception e)
             {
@@ -120,13 +120,13 @@ namespace DataBackupService
                 msg += e.StackTrace + "\n";
                 eventLogs.WriteEntry(msg);
             }
-            IsRuning = false;
+            IsRunning = false;
         }
 
         /// <summary>
         /// Static, so all instances share it. Only the flag setters take it.
         /// </summary>
-        private static object _isBusy = new object();
+        private static object _flagLock = new object();
 
         private void JavaProcess_OutputDataReceived(object sender, DataReceivedEventArgs e)
         {
@@ -178,11 +178,11 @@ namespace DataBackupService
         /// Watchdog run by the timer every 2000 ms. Once Java has exited and OnStart has returned,
         /// it logs the final process state once and asks the service manager to stop this service.
         /// </summary>
-        private void CheckIp(object unused)
+        private void WatchDog(object unused)
         {
             // Skip while the executor has not started, is still running, or OnStart is in
             // progress. IsInWatchDog makes the stop request happen at most once per start.
-            if (!IsStarted || IsRuning || ScManagerBusy || IsInWatchDog)
+            if (!IsStarted || IsRunning || ScManagerBusy || IsInWatchDog)
             {
                 return;
             }
@@ -213,7 +213,7 @@ namespace DataBackupService
             IsInWatchDog = false;
             // The first tick fires at once. ScManagerBusy, still true here, keeps the watchdog
             // idle until OnStart ends.
-            _timer = new System.Threading.Timer(CheckIp, null, 0, PollingTimeoutSeconds * 1000);
+            _timer = new System.Threading.Timer(WatchDog, null, 0, PollingTimeoutSeconds * 1000);
             var serviceStatus = new NativeCode.ServiceStatus
             {
                 dwCurrentState = NativeCode.ServiceState.SERVICE_START_PENDING,
@@ -272,9 +272,9 @@ namespace DataBackupService
             };
             NativeCode.SetStatus(ServiceHandle, ref serviceStatus);
             // A stop that arrives while Java is still running kills the child process so it does
-            // not outlive the service. IsRuning is set just before the process is started, so the
+            // not outlive the service. IsRunning is set just before the process is started, so the
             // process may not be there yet.
-            if (IsRuning && javaProcess != null)
+            if (IsRunning && javaProcess != null)
             {
                 eventLogs.WriteEntry("ServiceJava.OnStop: Is Running");
                 javaProcess.Refresh();
