@@ -1,5 +1,5 @@
 // Stand-in for the Java VM's side of JNI, shared by examples/WinNativeHost and the tests: a
-// JNIEnv whose function table holds just the string functions that Tools.strConvertures calls,
+// JNIEnv whose function table holds just the string functions that Tools.StringConverters calls,
 // in the slots JNI gives them. A Java string is a GCHandle to a .NET string.
 using System;
 using System.Runtime.InteropServices;

@@ -1531,7 +1531,7 @@ internal unsafe partial class Module1
   {
     // Returns 1 to Java only when the impersonation API reports exactly 1. Any other result is
     // passed on as 0.
-    return (byte) (ImpersonateAPI.Instance.ImpersonateUser(Tools.strConvertures.GetStringFromJava(env, user), Tools.strConvertures.GetStringFromJava(env, password)) == 1 ? 1 : 0);
+    return (byte) (ImpersonateAPI.Instance.ImpersonateUser(Tools.StringConverters.GetStringFromJava(env, user), Tools.StringConverters.GetStringFromJava(env, password)) == 1 ? 1 : 0);
   }
 
   internal static unsafe byte Java_com_lorreza_util_windows_nativeifs_WindowsProcessNative_ImpersonateCurrentUser(JNIEnv_* jn, _jobject* jobj)
@@ -1566,7 +1566,7 @@ internal unsafe partial class Module1
   {
     WinNative.EnvironmentWrapper environment = new WinNative.EnvironmentWrapper();
     // Copies the .NET string into a new Java string for the given environment.
-    return Tools.strConvertures.CopyDotNetString(jn, environment.GetCerentUserHome());
+    return Tools.StringConverters.CopyDotNetString(jn, environment.GetCurrentUserHome());
   }
 
   internal static unsafe long Java_com_lorreza_util_windows_nativeifs_WindowsInfoNative_GetSystemIdleTime(JNIEnv_* jn, _jobject* jobj)
@@ -1646,7 +1646,7 @@ internal unsafe partial class Module1
   {
     // The volume is given by a string from Java. The result is 1 only when isBiosBoot returns
     // exactly 1.
-    return (byte) (new WinNative.VolumeTools().isBiosBoot(Tools.strConvertures.GetStringFromJava(env, jdriveIndex)) == 1 ? 1 : 0);
+    return (byte) (new WinNative.VolumeTools().isBiosBoot(Tools.StringConverters.GetStringFromJava(env, jdriveIndex)) == 1 ? 1 : 0);
   }
 
   internal static unsafe void Java_com_lorreza_util_windows_nativeifs_WindowsWMINative_MoniterStart(JNIEnv_* env, _jobject* @object)

@@ -11,7 +11,7 @@ namespace WinNative
         [DllImport("user32.dll")]
         private static extern unsafe int GetLastInputInfo(uint* plii);
 
-        public String GetCerentUserHome()
+        public String GetCurrentUserHome()
         {
             return Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
         }

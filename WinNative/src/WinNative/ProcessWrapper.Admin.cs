@@ -7,7 +7,7 @@ namespace WinNative
         /// <summary>
         /// Builds the well-known SID and tells whether the caller's token holds it.
         /// </summary>
-        private unsafe bool CheckSSIDIsAdmin(WELL_KNOWN_SID_TYPE sidType)
+        private unsafe bool CheckSidIsAdmin(WELL_KNOWN_SID_TYPE sidType)
         {
             byte* sid = stackalloc byte[SECURITY_MAX_SID_SIZE];
             uint sidSize = SECURITY_MAX_SID_SIZE;

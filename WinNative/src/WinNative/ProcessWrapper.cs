@@ -73,19 +73,19 @@ namespace WinNative
         {
             // Returns 1 if any of these SIDs matches, so backup operators also count here, not
             // only administrators.
-            if (CheckSSIDIsAdmin(WELL_KNOWN_SID_TYPE.WinLocalSystemSid))
+            if (CheckSidIsAdmin(WELL_KNOWN_SID_TYPE.WinLocalSystemSid))
             {
                 return 1;
             }
-            if (CheckSSIDIsAdmin(WELL_KNOWN_SID_TYPE.WinLocalServiceSid))
+            if (CheckSidIsAdmin(WELL_KNOWN_SID_TYPE.WinLocalServiceSid))
             {
                 return 1;
             }
-            if (CheckSSIDIsAdmin(WELL_KNOWN_SID_TYPE.WinBuiltinAdministratorsSid))
+            if (CheckSidIsAdmin(WELL_KNOWN_SID_TYPE.WinBuiltinAdministratorsSid))
             {
                 return 1;
             }
-            if (CheckSSIDIsAdmin(WELL_KNOWN_SID_TYPE.WinBuiltinBackupOperatorsSid))
+            if (CheckSidIsAdmin(WELL_KNOWN_SID_TYPE.WinBuiltinBackupOperatorsSid))
             {
                 return 1;
             }

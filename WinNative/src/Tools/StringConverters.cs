@@ -4,7 +4,7 @@ namespace Tools
     /// Converts between Java strings and .NET strings through the JNIEnv's function table, whose
     /// address is the first 8 bytes of the JNIEnv.
     /// </summary>
-    internal static unsafe class strConvertures
+    internal static unsafe class StringConverters
     {
         // Slots of the JNI function table, as the JNI specification numbers them.
         private const int NewStringSlot = 163;
