@@ -62,40 +62,32 @@ namespace WinNative
             GetInstance()._Watchers = null;
             // The callbacks are released only after the watchers are stopped, so no event handler
             // runs against a block that has already been deleted.
-            RegisterCallBack* val2 = OnRenamedHandler;
-            if (val2 != null)
+            if (OnRenamedHandler != null)
             {
-                RegisterCallBack* ptr = val2;
-                Module1.bgn(ptr);
+                Module1.bgn(OnRenamedHandler);
                 // The 72 passed here matches the Size = 72 declared on RegisterCallBack.
-                Module1.delete(ptr, 72uL);
+                Module1.delete(OnRenamedHandler, 72uL);
                 OnRenamedHandler = null;
             }
 
-            RegisterCallBack* val3 = OnDeletedHandler;
-            if (val3 != null)
+            if (OnDeletedHandler != null)
             {
-                RegisterCallBack* ptr2 = val3;
-                Module1.bgn(ptr2);
-                Module1.delete(ptr2, 72uL);
+                Module1.bgn(OnDeletedHandler);
+                Module1.delete(OnDeletedHandler, 72uL);
                 OnDeletedHandler = null;
             }
 
-            RegisterCallBack* val4 = OnCreatedHandler;
-            if (val4 != null)
+            if (OnCreatedHandler != null)
             {
-                RegisterCallBack* ptr3 = val4;
-                Module1.bgn(ptr3);
-                Module1.delete(ptr3, 72uL);
+                Module1.bgn(OnCreatedHandler);
+                Module1.delete(OnCreatedHandler, 72uL);
                 OnCreatedHandler = null;
             }
 
-            RegisterCallBack* val5 = OnChangeHandler;
-            if (val5 != null)
+            if (OnChangeHandler != null)
             {
-                RegisterCallBack* ptr4 = val5;
-                Module1.bgn(ptr4);
-                Module1.delete(ptr4, 72uL);
+                Module1.bgn(OnChangeHandler);
+                Module1.delete(OnChangeHandler, 72uL);
                 OnChangeHandler = null;
             }
             _Inst = null;

@@ -16,10 +16,6 @@ namespace WinNative
 
             String strFileName;
             String strArguments;
-            Exception ex;
-            strFileName = null;
-            strArguments = null;
-            ex = null;
             // Cleared on each call, so GetErrorMSG only reports on the latest runProcess.
             LastError = String.Empty;
             try
@@ -40,9 +36,8 @@ namespace WinNative
                     return 0;
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                ex = ex2;
                 LastError = ex.Message;
                 return 0;
             }

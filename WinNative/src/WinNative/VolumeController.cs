@@ -14,10 +14,8 @@ namespace WinNative
         //-------------------------------------------
         public unsafe void CloseVolume()
         {
-            void* intPtr = handle;
-
             // The handle is cleared after closing, so a later Dispose does not close it again.
-            Module1.CloseHandle(intPtr);
+            Module1.CloseHandle(handle);
             handle = null;
         }
 
