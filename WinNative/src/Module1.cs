@@ -680,72 +680,72 @@ internal unsafe partial class Module1
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void* ayu(ulong p0, ulong p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+  internal static extern unsafe void* AllocateElements(ulong p0, ulong p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void ayv(void* p0, ulong p1, ulong p2);
+  internal static extern unsafe void DeallocateElements(void* p0, ulong p1, ulong p2);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void baj(std.ao* p0, ulong p1, sbyte p2);
+  internal static extern unsafe void ResizeString(std.ao* p0, ulong p1, sbyte p2);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void bbg(std.ap* p0, [MarshalAs(UnmanagedType.U1)] bool p1, ulong p2);
+  internal static extern unsafe void ReleaseStringStorage(std.ap* p0, [MarshalAs(UnmanagedType.U1)] bool p1, ulong p2);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe std.ap* bbh(std.ap* p0, std.ap* p1, ulong p2, ulong p3);
+  internal static extern unsafe std.ap* AssignRange(std.ap* p0, std.ap* p1, ulong p2, ulong p3);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void bbi(std.ap* p0, std.ap* p1);
+  internal static extern unsafe void TakeStorage(std.ap* p0, std.ap* p1);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void bbj(std.ao* p0, [MarshalAs(UnmanagedType.U1)] bool p1, ulong p2);
+  internal static extern unsafe void ReleaseStringStorage(std.ao* p0, [MarshalAs(UnmanagedType.U1)] bool p1, ulong p2);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe std.ao* bbk(std.ao* p0, std.ao* p1, ulong p2, ulong p3);
+  internal static extern unsafe std.ao* AssignRange(std.ao* p0, std.ao* p1, ulong p2, ulong p3);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void bbm(std.ao* p0, std.ao* p1);
+  internal static extern unsafe void TakeStorage(std.ao* p0, std.ao* p1);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void bgh(RegisterMonitorCallBack* p0);
+  internal static extern unsafe void CleanUpMonitorCallBack(RegisterMonitorCallBack* p0);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void bgk(RegisterMonitorCompletionCallBack* p0);
+  internal static extern unsafe void CleanUpMonitorCompletionCallBack(RegisterMonitorCompletionCallBack* p0);
 
   // A block's first 8 bytes hold its function's address and the rest is the glue's: WinNative has nothing in it to release.
-  internal static unsafe void bgn(RegisterCallBack* p0)
+  internal static unsafe void CleanUpCallBack(RegisterCallBack* p0)
   {
   }
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void bgq(RegisterNotifyCallBack* p0);
+  internal static extern unsafe void CleanUpNotifyCallBack(RegisterNotifyCallBack* p0);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void bhq(FilePropertyData* p0);
+  internal static extern unsafe void CleanUpFilePropertyData(FilePropertyData* p0);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void bhx(VolumePropertyData* p0);
+  internal static extern unsafe void CleanUpVolumePropertyData(VolumePropertyData* p0);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe javaJunctionDataInterface* bib(javaJunctionDataInterface* p0, JNIEnv_* p1, _jobject* p2);
+  internal static extern unsafe javaJunctionDataInterface* InitJunctionDataInterface(javaJunctionDataInterface* p0, JNIEnv_* p1, _jobject* p2);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe std.ap* bjd(std.ap* p0, std.ap* p1, ulong p2, ulong p3);
+  internal static extern unsafe std.ap* AppendRange(std.ap* p0, std.ap* p1, ulong p2, ulong p3);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
@@ -759,15 +759,15 @@ internal unsafe partial class Module1
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static extern unsafe bool bkv(JunctionPoint* p0, std.ap* p1, _REPARSE_DATA_BUFFER* p2);
+  internal static extern unsafe bool ReadReparseData(JunctionPoint* p0, std.ap* p1, _REPARSE_DATA_BUFFER* p2);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void bmy(std.mw* p0);
+  internal static extern unsafe void DestroyList(std.mw* p0);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe std.na* bnk(std.nc* p0, long p1, long p2);
+  internal static extern unsafe std.na* BuyNode(std.nc* p0, long p1, long p2);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
@@ -781,27 +781,27 @@ internal unsafe partial class Module1
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern void bpy();
+  internal static extern void SetUpDefaultDomain();
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void bqm(DomainHooks.LanguageSupport* p0);
+  internal static extern unsafe void RunLoadStages(DomainHooks.LanguageSupport* p0);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern void bqp();
+  internal static extern void RunFinalNativeTeardown();
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern void brc(object p0);
+  internal static extern void StoreFiberValue(object p0);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern object brd();
+  internal static extern object GetFiberObject();
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern void bre();
+  internal static extern void ReleaseFiberState();
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
@@ -898,7 +898,7 @@ internal unsafe partial class Module1
 
   internal static unsafe void* DestroyMonitorCallBack(RegisterMonitorCallBack* c, uint A_0)
   {
-    Module1.bgh(c);
+    Module1.CleanUpMonitorCallBack(c);
     // Bit 0 of the flag asks for the memory to be freed after cleanup, using the 72-byte object
     // size. Without it only cleanup runs, which suits objects the caller does not own.
     if ((A_0 & 1U) != 0U)
@@ -909,7 +909,7 @@ internal unsafe partial class Module1
   internal static unsafe void* DestroyMonitorCompletionCallBack(RegisterMonitorCompletionCallBack* _this, uint flags)
   {
     // Cleanup always runs. The 72-byte memory is freed only when bit 0 of the flags is set.
-    Module1.bgk(_this);
+    Module1.CleanUpMonitorCompletionCallBack(_this);
     if ((flags & 1U) != 0U)
       Module1.delete((void*) _this, 72UL);
     return (void*) _this;
@@ -943,7 +943,7 @@ internal unsafe partial class Module1
 
   internal static unsafe void resize(std.ao* _this, ulong _Newsize)
   {
-    Module1.baj(_this, _Newsize, (sbyte) 0);
+    Module1.ResizeString(_this, _Newsize, (sbyte) 0);
   }
 
   internal static unsafe void destroy(std.el* _this)
@@ -1006,7 +1006,7 @@ internal unsafe partial class Module1
   internal static unsafe void deallocate(std.ev* _this, char* _Ptr, ulong _Count)
   {
     // The element size is 2 bytes. Count and size must match what allocate requested.
-    Module1.ayv((void*) _Ptr, _Count, 2UL);
+    Module1.DeallocateElements((void*) _Ptr, _Count, 2UL);
   }
 
   internal static unsafe std.ev* CopyAllocator(std.ev* _this, std.ev* _Other, std._Nil _Tag)
@@ -1052,7 +1052,7 @@ internal unsafe partial class Module1
   internal static unsafe void deallocate(std.ex* _this, sbyte* _Ptr, ulong _Count)
   {
     // The element size is 1 byte. Count and size must match the allocation.
-    Module1.ayv((void*) _Ptr, _Count, 1UL);
+    Module1.DeallocateElements((void*) _Ptr, _Count, 1UL);
   }
 
   internal static unsafe std.eu._Bxty* GetStorage(std.em* _this)
@@ -1116,7 +1116,7 @@ internal unsafe partial class Module1
 
   internal static unsafe void deallocate(std.fg* _this, char* _Ptr, ulong _Count)
   {
-    Module1.ayv((void*) _Ptr, _Count, 2UL);
+    Module1.DeallocateElements((void*) _Ptr, _Count, 2UL);
   }
 
   [SpecialName]
@@ -1127,7 +1127,7 @@ internal unsafe partial class Module1
 
   internal static unsafe void deallocate(std.ff* _this, sbyte* _Ptr, ulong _Count)
   {
-    Module1.ayv((void*) _Ptr, _Count, 1UL);
+    Module1.DeallocateElements((void*) _Ptr, _Count, 1UL);
   }
 
   [SpecialName]
@@ -1144,7 +1144,7 @@ internal unsafe partial class Module1
 
   internal static unsafe char* allocate(std.ev* _this, ulong _Count)
   {
-    return (char*) Module1.ayu(_Count, 2UL, true);
+    return (char*) Module1.AllocateElements(_Count, 2UL, true);
   }
 
   internal static unsafe ulong max_size(std.ex* _this, std._Nil _Tag)
@@ -1154,7 +1154,7 @@ internal unsafe partial class Module1
 
   internal static unsafe sbyte* allocate(std.ex* _this, ulong _Count)
   {
-    return (sbyte*) Module1.ayu(_Count, 1UL, true);
+    return (sbyte*) Module1.AllocateElements(_Count, 1UL, true);
   }
 
   internal static unsafe ulong max_size(std.fg* _Al)
@@ -1169,12 +1169,12 @@ internal unsafe partial class Module1
 
   internal static unsafe char* allocate(std.fg* _this, ulong _Count)
   {
-    return (char*) Module1.ayu(_Count, 2UL, true);
+    return (char*) Module1.AllocateElements(_Count, 2UL, true);
   }
 
   internal static unsafe sbyte* allocate(std.ff* _this, ulong _Count)
   {
-    return (sbyte*) Module1.ayu(_Count, 1UL, true);
+    return (sbyte*) Module1.AllocateElements(_Count, 1UL, true);
   }
 
   internal static unsafe ulong GetMaxSize(std.fg* _this)
@@ -1342,7 +1342,7 @@ internal unsafe partial class Module1
     // Assigning a string to itself does nothing, so its buffer is not overwritten while it is
     // being read.
     if (_this != _Right)
-      Module1.bbk(_this, _Right, 0UL, ulong.MaxValue);
+      Module1.AssignRange(_this, _Right, 0UL, ulong.MaxValue);
     return _this;
   }
 
@@ -1352,7 +1352,7 @@ internal unsafe partial class Module1
 
   internal static unsafe std.ao* assign(std.ao* _this, std.ao* _Right)
   {
-    return Module1.bbk(_this, _Right, 0UL, ulong.MaxValue);
+    return Module1.AssignRange(_this, _Right, 0UL, ulong.MaxValue);
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
@@ -1393,8 +1393,8 @@ internal unsafe partial class Module1
     // storage is taken over.
     if (_this != _Right)
     {
-      Module1.bbj(_this, true, 0UL);
-      Module1.bbm(_this, _Right);
+      Module1.ReleaseStringStorage(_this, true, 0UL);
+      Module1.TakeStorage(_this, _Right);
     }
     return _this;
   }
@@ -1482,7 +1482,7 @@ internal unsafe partial class Module1
 
   internal static unsafe void* DestroyNotifyCallBack(RegisterNotifyCallBack* c, uint A_0)
   {
-    Module1.bgq(c);
+    Module1.CleanUpNotifyCallBack(c);
     // Same rule as the other callback destroyers: memory is freed only when bit 0 is set, using a
     // 72-byte size.
     if ((A_0 & 1U) != 0U)
@@ -1492,7 +1492,7 @@ internal unsafe partial class Module1
 
   internal static unsafe void* DestroyCallBack(RegisterCallBack* _this, uint flags)
   {
-    Module1.bgn(_this);
+    Module1.CleanUpCallBack(_this);
     // Frees the 72-byte object only when bit 0 of the flags is set.
     if ((flags & 1U) != 0U)
       Module1.delete((void*) _this, 72UL);
@@ -1613,7 +1613,7 @@ internal unsafe partial class Module1
 
   internal static unsafe void* DestroyFilePropertyData(FilePropertyData* c, uint A_0)
   {
-    Module1.bhq(c);
+    Module1.CleanUpFilePropertyData(c);
     // The object is 144 bytes. It is freed only when bit 0 is set, after cleanup.
     if ((A_0 & 1U) != 0U)
       Module1.delete((void*) c, 144UL);
@@ -1635,7 +1635,7 @@ internal unsafe partial class Module1
 
   internal static unsafe void* DestroyVolumePropertyData(VolumePropertyData* c, uint A_0)
   {
-    Module1.bhx(c);
+    Module1.CleanUpVolumePropertyData(c);
     // The object is 232 bytes. It is freed only when bit 0 is set, after cleanup.
     if ((A_0 & 1U) != 0U)
       Module1.delete((void*) c, 232UL);
@@ -1666,7 +1666,7 @@ internal unsafe partial class Module1
 
   internal static unsafe javaJunctionDataInterface* CreateJunctionDataInterface(javaJunctionDataInterface* c, JNIEnv_* env, _jobject* @object)
   {
-    Module1.bib(c, env, @object);
+    Module1.InitJunctionDataInterface(c, env, @object);
     return c;
   }
 
@@ -1702,7 +1702,7 @@ internal unsafe partial class Module1
   {
     // Self-assignment does nothing.
     if (_this != _Right)
-      Module1.bbh(_this, _Right, 0UL, ulong.MaxValue);
+      Module1.AssignRange(_this, _Right, 0UL, ulong.MaxValue);
     return _this;
   }
 
@@ -1712,8 +1712,8 @@ internal unsafe partial class Module1
     // taken over.
     if (_this != _Right)
     {
-      Module1.bbg(_this, true, 0UL);
-      Module1.bbi(_this, _Right);
+      Module1.ReleaseStringStorage(_this, true, 0UL);
+      Module1.TakeStorage(_this, _Right);
     }
     return _this;
   }
@@ -1733,7 +1733,7 @@ internal unsafe partial class Module1
 
   internal static unsafe std.ap* assign(std.ap* _this, std.ap* _Right)
   {
-    return Module1.bbh(_this, _Right, 0UL, ulong.MaxValue);
+    return Module1.AssignRange(_this, _Right, 0UL, ulong.MaxValue);
   }
 
   internal static unsafe char* GetPointer(std.ay* _This)
@@ -1889,7 +1889,7 @@ internal unsafe partial class Module1
     // tag, which is compared with the requested tag. If the read fails, the result is false. The
     // buffer is released either way.
     _REPARSE_DATA_BUFFER* reparseDataBuffer = (_REPARSE_DATA_BUFFER*) Module1.AllocateMemory(4096UL);
-    bool hasTag = Module1.bkv(_this, path, reparseDataBuffer) && *(int*) reparseDataBuffer == (int) reparse_tag;
+    bool hasTag = Module1.ReadReparseData(_this, path, reparseDataBuffer) && *(int*) reparseDataBuffer == (int) reparse_tag;
     Module1.ReleaseMemory((void*) reparseDataBuffer);
     return hasTag;
   }
@@ -1915,7 +1915,7 @@ internal unsafe partial class Module1
   internal static unsafe void FreeNode(std.mz* _This)
   {
     // Frees one 48-byte node.
-    Module1.ayv((void*) *(long*) _This, 1UL, 48UL);
+    Module1.DeallocateElements((void*) *(long*) _This, 1UL, 48UL);
   }
 
   internal static unsafe std.mx* InitIterator(std.mx* _This, std.na* _Pnode, std.nb* _Plist)
@@ -1947,7 +1947,7 @@ internal unsafe partial class Module1
 
   internal static unsafe void FreeNode(std.nc* _This)
   {
-    Module1.ayv((void*) *(long*) _This, 1UL, 48UL);
+    Module1.DeallocateElements((void*) *(long*) _This, 1UL, 48UL);
   }
 
   internal static unsafe std.na** GetNextNode(std.na* _Pnode)
@@ -1957,7 +1957,7 @@ internal unsafe partial class Module1
 
   internal static unsafe void destroy(std.mw* _This)
   {
-    Module1.bmy(_This);
+    Module1.DestroyList(_This);
   }
 
   internal static unsafe std.ba* Advance(std.ba* _This, long _Off)
@@ -1990,7 +1990,7 @@ internal unsafe partial class Module1
 
   internal static unsafe void FreeNode(std.nc* _This, std.na* _Pnode)
   {
-    Module1.ayv((void*) _Pnode, 1UL, 48UL);
+    Module1.DeallocateElements((void*) _Pnode, 1UL, 48UL);
   }
 
   internal static unsafe std.ay* Advance(std.ay* _This, long _Off)
@@ -2007,7 +2007,7 @@ internal unsafe partial class Module1
 
   internal static unsafe void deallocate(std.nf* _This, std.na* _Ptr, ulong _Count)
   {
-    Module1.ayv((void*) _Ptr, _Count, 48UL);
+    Module1.DeallocateElements((void*) _Ptr, _Count, 48UL);
   }
 
   internal static unsafe std.nf* GetAllocator(std.nc* _This)
@@ -2017,7 +2017,7 @@ internal unsafe partial class Module1
 
   internal static unsafe std.na* BuyHeadNode(std.nc* _This)
   {
-    return Module1.bnk(_This, 0L, 0L);
+    return Module1.BuyNode(_This, 0L, 0L);
   }
 
   internal static unsafe std.nf* GetAllocator(std.ne* _This)
@@ -2027,17 +2027,17 @@ internal unsafe partial class Module1
 
   internal static unsafe void deallocate(std.ng* _This, std.na* _Ptr, ulong _Count)
   {
-    Module1.ayv((void*) _Ptr, _Count, 48UL);
+    Module1.DeallocateElements((void*) _Ptr, _Count, 48UL);
   }
 
   internal static unsafe std.na* allocate(std.nf* _This, ulong _Count)
   {
-    return (std.na*) Module1.ayu(_Count, 48UL, true);
+    return (std.na*) Module1.AllocateElements(_Count, 48UL, true);
   }
 
   internal static unsafe std.na* allocate(std.ng* _This, ulong _Count)
   {
-    return (std.na*) Module1.ayu(_Count, 48UL, true);
+    return (std.na*) Module1.AllocateElements(_Count, 48UL, true);
   }
 
   internal static unsafe std.na** unfancy(std.na** _Val)
@@ -2147,12 +2147,12 @@ internal unsafe partial class Module1
 
   internal static unsafe std.ap* append(std.ap* _This, std.ap* _Right)
   {
-    return Module1.bjd(_This, _Right, 0UL, ulong.MaxValue);
+    return Module1.AppendRange(_This, _Right, 0UL, ulong.MaxValue);
   }
 
   internal static unsafe std.ap* AppendString(std.ap* _This, std.ap* _Right)
   {
-    return Module1.bjd(_This, _Right, 0UL, ulong.MaxValue);
+    return Module1.AppendRange(_This, _Right, 0UL, ulong.MaxValue);
   }
 
   internal static unsafe std.ex* ConstructAllocator(std.ex* _This, std.ff* _Right)
@@ -2299,7 +2299,7 @@ internal unsafe partial class Module1
   {
     // Stores the stage message before default domain setup runs, so a failure reports this stage.
     Module1.SetGcHandleTarget((no*) loadingContext, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-    Module1.bpy();
+    Module1.SetUpDefaultDomain();
   }
 
   [SecurityCritical]
@@ -2350,7 +2350,7 @@ internal unsafe partial class Module1
     bool lastUnload = Interlocked.Decrement(ref Module1.aun) == 0;
     Module1.RunAppExitCallback();
     if (lastUnload)
-      Module1.bqp();
+      Module1.RunFinalNativeTeardown();
   }
 
   [SecurityCritical]
@@ -2366,7 +2366,7 @@ internal unsafe partial class Module1
       bool lastUnload = Interlocked.Decrement(ref Module1.aun) == 0;
       Module1.RunAppExitCallback();
       if (lastUnload)
-        Module1.bqp();
+        Module1.RunFinalNativeTeardown();
     }
     catch (Exception ex1)
     {
@@ -2419,7 +2419,7 @@ internal unsafe partial class Module1
         Interlocked.Increment(ref Module1.aun);
         unloadCounted = true;
       }
-      Module1.bqm(loadingContext);
+      Module1.RunLoadStages(loadingContext);
     }
     catch (Exception ex)
     {
@@ -2499,7 +2499,7 @@ internal unsafe partial class Module1
   {
     // Clears the old handle before storing the new value, so a stale handle is never read back.
     Module1.fiberHandle = null;
-    Module1.brc(value);
+    Module1.StoreFiberValue(value);
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
@@ -2508,7 +2508,7 @@ internal unsafe partial class Module1
   internal static bool IsFiberInitialized()
   {
     int num;
-    if (Module1.brd() == null)
+    if (Module1.GetFiberObject() == null)
       num = 0;
     else
       num = 1;
@@ -2538,21 +2538,21 @@ internal unsafe partial class Module1
     Module1.initDepth = Module1.initDepth - 1;
     if (Module1.initDepth != 0)
       return;
-    Module1.bre();
+    Module1.ReleaseFiberState();
   }
 
   [DebuggerStepThrough]
   [SecurityCritical]
   internal static void LockFiberValue()
   {
-    Monitor.Enter(Module1.brd());
+    Monitor.Enter(Module1.GetFiberObject());
   }
 
   [DebuggerStepThrough]
   [SecurityCritical]
   internal static void UnlockFiberValue()
   {
-    Monitor.Exit(Module1.brd());
+    Monitor.Exit(Module1.GetFiberObject());
   }
 
   [SecurityCritical]

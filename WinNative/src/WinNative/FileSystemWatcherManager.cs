@@ -19,7 +19,7 @@ namespace WinNative
 
         /// <summary>
         /// Raw native pointers to 72-byte RegisterCallBack blocks; ReleaseResources passes each one
-        /// to Module1.bgn and then deletes it, so a block must not be registered for two events.
+        /// to Module1.CleanUpCallBack and then deletes it, so a block must not be registered for two events.
         /// </summary>
         public unsafe RegisterCallBack* OnChangeHandler;
         public unsafe RegisterCallBack* OnCreatedHandler;
@@ -64,7 +64,7 @@ namespace WinNative
             // runs against a block that has already been deleted.
             if (OnRenamedHandler != null)
             {
-                Module1.bgn(OnRenamedHandler);
+                Module1.CleanUpCallBack(OnRenamedHandler);
                 // The 72 passed here matches the Size = 72 declared on RegisterCallBack.
                 Module1.delete(OnRenamedHandler, 72uL);
                 OnRenamedHandler = null;
@@ -72,21 +72,21 @@ namespace WinNative
 
             if (OnDeletedHandler != null)
             {
-                Module1.bgn(OnDeletedHandler);
+                Module1.CleanUpCallBack(OnDeletedHandler);
                 Module1.delete(OnDeletedHandler, 72uL);
                 OnDeletedHandler = null;
             }
 
             if (OnCreatedHandler != null)
             {
-                Module1.bgn(OnCreatedHandler);
+                Module1.CleanUpCallBack(OnCreatedHandler);
                 Module1.delete(OnCreatedHandler, 72uL);
                 OnCreatedHandler = null;
             }
 
             if (OnChangeHandler != null)
             {
-                Module1.bgn(OnChangeHandler);
+                Module1.CleanUpCallBack(OnChangeHandler);
                 Module1.delete(OnChangeHandler, 72uL);
                 OnChangeHandler = null;
             }
@@ -263,7 +263,7 @@ namespace WinNative
             {
                 if (handler != null && handler != regHandler)
                 {
-                    Module1.bgn(handler);
+                    Module1.CleanUpCallBack(handler);
                     Module1.delete(handler, 72uL);
                 }
                 handler = regHandler;
