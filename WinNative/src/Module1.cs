@@ -2254,7 +2254,7 @@ internal unsafe partial class Module1
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool IsStartupComplete()
   {
-    return Module1.auk;
+    return Module1.startupComplete;
   }
 
   internal static void ResetExitRegistered()
@@ -2324,11 +2324,11 @@ internal unsafe partial class Module1
     // started, and the startup state is reset so a later load starts from uninitialized.
     Module1._exit_callback();
     Module1.aum = false;
-    if (Module1.aup)
+    if (Module1.nativeRuntimeStarted)
     {
       Module1._cexit();
       Module1.__scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
-      Module1.aup = false;
+      Module1.nativeRuntimeStarted = false;
     }
     Module1.aus = false;
     return 0;
@@ -2347,7 +2347,7 @@ internal unsafe partial class Module1
     // Decrements the shared load count before the app exit callback runs. Only the caller that
     // brings the count to zero goes on to the final native teardown, so that step happens once
     // across all loads.
-    bool lastUnload = Interlocked.Decrement(ref Module1.aun) == 0;
+    bool lastUnload = Interlocked.Decrement(ref Module1.loadCount) == 0;
     Module1.RunAppExitCallback();
     if (lastUnload)
       Module1.RunFinalNativeTeardown();
@@ -2363,7 +2363,7 @@ internal unsafe partial class Module1
     // failure, so neither one is lost.
     try
     {
-      bool lastUnload = Interlocked.Decrement(ref Module1.aun) == 0;
+      bool lastUnload = Interlocked.Decrement(ref Module1.loadCount) == 0;
       Module1.RunAppExitCallback();
       if (lastUnload)
         Module1.RunFinalNativeTeardown();
@@ -2416,7 +2416,7 @@ internal unsafe partial class Module1
       }
       finally
       {
-        Interlocked.Increment(ref Module1.aun);
+        Interlocked.Increment(ref Module1.loadCount);
         unloadCounted = true;
       }
       Module1.RunLoadStages(loadingContext);
@@ -2616,9 +2616,9 @@ internal unsafe partial class Module1
     {
       IntPtr p0 = Marshal.AllocHGlobal(256);
       // Stored encoded, so every reader must decode it with DecodePointer before use.
-      Module1.awt = (delegate*<void>*) Module1.EncodePointer(p0.ToPointer());
-      Module1.awx = Module1.awt;
-      Module1.awu = 32UL;
+      Module1.__onexitbegin_m = (delegate*<void>*) Module1.EncodePointer(p0.ToPointer());
+      Module1.__onexitend_m = Module1.__onexitbegin_m;
+      Module1.__exit_list_size = 32UL;
       num = 1;
     }
     return num;
@@ -2670,19 +2670,19 @@ internal unsafe partial class Module1
   [FixedAddressValueType]
   internal static bool aum;
   [FixedAddressValueType]
-  internal static int aun;
+  internal static int loadCount;
   [FixedAddressValueType]
-  internal static bool aup;
+  internal static bool nativeRuntimeStarted;
   [FixedAddressValueType]
   internal static bool aus;
   [FixedAddressValueType]
-  internal static bool auk;
+  internal static bool startupComplete;
   [FixedAddressValueType]
-  internal static unsafe delegate*<void>* awt;
+  internal static unsafe delegate*<void>* __onexitbegin_m;
   [FixedAddressValueType]
-  internal static ulong awu;
+  internal static ulong __exit_list_size;
   [FixedAddressValueType]
-  internal static unsafe delegate*<void>* awx;
+  internal static unsafe delegate*<void>* __onexitend_m;
   [FixedAddressValueType]
   internal static uint __scrt_native_dllmain_reason;
   [FixedAddressValueType]
