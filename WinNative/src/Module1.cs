@@ -828,18 +828,18 @@ internal unsafe partial class Module1
   {
     // The count is in UTF-16 characters, so it is doubled to get bytes. For example, 10 characters
     // move 20 bytes. Overlapping ranges are allowed because this uses memmove.
-    return (char*)Module1.memmove((void*)_S1, (void*)_S2, _N * 2UL);
+    return (char*)Module1.memmove(_S1, _S2, _N * 2UL);
   }
 
   internal static unsafe void DestroyExceptionPtr(std.exception_ptr* utmp)
   {
-    Module1.__ExceptionPtrDestroy((void*)utmp);
+    Module1.__ExceptionPtrDestroy(utmp);
   }
 
   [SpecialName]
   internal static unsafe std.exception_ptr* CopyExceptionPtr(std.exception_ptr* _this, std.exception_ptr* _Rhs)
   {
-    Module1.__ExceptionPtrCopy((void*)_this, (void*)_Rhs);
+    Module1.__ExceptionPtrCopy(_this, _Rhs);
     return _this;
   }
 
@@ -854,7 +854,7 @@ internal unsafe partial class Module1
     // acceptable when nothing is copied.
     if (_Count == 0UL)
       return _First1;
-    return (char*)Module1.memmove((void*)_First1, (void*)_First2, _Count * 2UL);
+    return (char*)Module1.memmove(_First1, _First2, _Count * 2UL);
   }
 
   internal static unsafe void AssignChar(char* _Left, char* _Right)
@@ -867,7 +867,7 @@ internal unsafe partial class Module1
     // Count is in bytes. A zero count skips the call.
     if (_Count == 0UL)
       return _First1;
-    return (sbyte*)Module1.memmove((void*)_First1, (void*)_First2, _Count);
+    return (sbyte*)Module1.memmove(_First1, _First2, _Count);
   }
 
   internal static unsafe void AssignByte(sbyte* _Left, sbyte* _Right)
@@ -902,8 +902,8 @@ internal unsafe partial class Module1
     // Bit 0 of the flag asks for the memory to be freed after cleanup, using the 72-byte object
     // size. Without it only cleanup runs, which suits objects the caller does not own.
     if ((A_0 & 1U) != 0U)
-      Module1.delete((void*) c, 72UL);
-    return (void*) c;
+      Module1.delete(c, 72UL);
+    return c;
   }
 
   internal static unsafe void* DestroyMonitorCompletionCallBack(RegisterMonitorCompletionCallBack* _this, uint flags)
@@ -911,8 +911,8 @@ internal unsafe partial class Module1
     // Cleanup always runs. The 72-byte memory is freed only when bit 0 of the flags is set.
     Module1.CleanUpMonitorCompletionCallBack(_this);
     if ((flags & 1U) != 0U)
-      Module1.delete((void*) _this, 72UL);
-    return (void*) _this;
+      Module1.delete(_this, 72UL);
+    return _this;
   }
 
   internal static unsafe sbyte* release(msclr.interop.details.dd* utmp)
@@ -1006,7 +1006,7 @@ internal unsafe partial class Module1
   internal static unsafe void deallocate(std.ev* _this, char* _Ptr, ulong _Count)
   {
     // The element size is 2 bytes. Count and size must match what allocate requested.
-    Module1.DeallocateElements((void*) _Ptr, _Count, 2UL);
+    Module1.DeallocateElements(_Ptr, _Count, 2UL);
   }
 
   internal static unsafe std.ev* CopyAllocator(std.ev* _this, std.ev* _Other, std._Nil _Tag)
@@ -1052,7 +1052,7 @@ internal unsafe partial class Module1
   internal static unsafe void deallocate(std.ex* _this, sbyte* _Ptr, ulong _Count)
   {
     // The element size is 1 byte. Count and size must match the allocation.
-    Module1.DeallocateElements((void*) _Ptr, _Count, 1UL);
+    Module1.DeallocateElements(_Ptr, _Count, 1UL);
   }
 
   internal static unsafe std.eu._Bxty* GetStorage(std.em* _this)
@@ -1116,7 +1116,7 @@ internal unsafe partial class Module1
 
   internal static unsafe void deallocate(std.fg* _this, char* _Ptr, ulong _Count)
   {
-    Module1.DeallocateElements((void*) _Ptr, _Count, 2UL);
+    Module1.DeallocateElements(_Ptr, _Count, 2UL);
   }
 
   [SpecialName]
@@ -1127,7 +1127,7 @@ internal unsafe partial class Module1
 
   internal static unsafe void deallocate(std.ff* _this, sbyte* _Ptr, ulong _Count)
   {
-    Module1.DeallocateElements((void*) _Ptr, _Count, 1UL);
+    Module1.DeallocateElements(_Ptr, _Count, 1UL);
   }
 
   [SpecialName]
@@ -1486,8 +1486,8 @@ internal unsafe partial class Module1
     // Same rule as the other callback destroyers: memory is freed only when bit 0 is set, using a
     // 72-byte size.
     if ((A_0 & 1U) != 0U)
-      Module1.delete((void*) c, 72UL);
-    return (void*) c;
+      Module1.delete(c, 72UL);
+    return c;
   }
 
   internal static unsafe void* DestroyCallBack(RegisterCallBack* _this, uint flags)
@@ -1495,8 +1495,8 @@ internal unsafe partial class Module1
     Module1.CleanUpCallBack(_this);
     // Frees the 72-byte object only when bit 0 of the flags is set.
     if ((flags & 1U) != 0U)
-      Module1.delete((void*) _this, 72UL);
-    return (void*) _this;
+      Module1.delete(_this, 72UL);
+    return _this;
   }
 
   internal static unsafe void InvokeCallBack(RegisterCallBack* _this, char* text)
@@ -1572,7 +1572,7 @@ internal unsafe partial class Module1
   internal static unsafe long Java_com_lorreza_util_windows_nativeifs_WindowsInfoNative_GetSystemIdleTime(JNIEnv_* jn, _jobject* jobj)
   {
     // The idle time value is widened to a Java long.
-    return (long) new WinNative.EnvironmentWrapper().GetSystemIdleTime();
+    return new WinNative.EnvironmentWrapper().GetSystemIdleTime();
   }
 
   internal static unsafe int Java_com_lorreza_util_windows_nativeifs_WindowsFileWatcherNative_AddWatcher(JNIEnv_* jn, _jobject* jobj)
@@ -1616,8 +1616,8 @@ internal unsafe partial class Module1
     Module1.CleanUpFilePropertyData(c);
     // The object is 144 bytes. It is freed only when bit 0 is set, after cleanup.
     if ((A_0 & 1U) != 0U)
-      Module1.delete((void*) c, 144UL);
-    return (void*) c;
+      Module1.delete(c, 144UL);
+    return c;
   }
 
   internal static unsafe long Java_com_lorreza_util_windows_nativeifs_WinFilePropertiesNative_TestGetTime(JNIEnv_* env, _jobject* @object, int year, int month, int day, int hours, int min, int secounds)
@@ -1638,8 +1638,8 @@ internal unsafe partial class Module1
     Module1.CleanUpVolumePropertyData(c);
     // The object is 232 bytes. It is freed only when bit 0 is set, after cleanup.
     if ((A_0 & 1U) != 0U)
-      Module1.delete((void*) c, 232UL);
-    return (void*) c;
+      Module1.delete(c, 232UL);
+    return c;
   }
 
   internal static unsafe byte Java_com_lorreza_util_windows_nativeifs_WinVolumePropertiesNative_GetIsBiosBoot(JNIEnv_* env, _jobject* @object, _jstring* jdriveIndex)
@@ -1890,7 +1890,7 @@ internal unsafe partial class Module1
     // buffer is released either way.
     _REPARSE_DATA_BUFFER* reparseDataBuffer = (_REPARSE_DATA_BUFFER*) Module1.AllocateMemory(4096UL);
     bool hasTag = Module1.ReadReparseData(_this, path, reparseDataBuffer) && *(int*) reparseDataBuffer == (int) reparse_tag;
-    Module1.ReleaseMemory((void*) reparseDataBuffer);
+    Module1.ReleaseMemory(reparseDataBuffer);
     return hasTag;
   }
 
@@ -1990,7 +1990,7 @@ internal unsafe partial class Module1
 
   internal static unsafe void FreeNode(std.nc* _This, std.na* _Pnode)
   {
-    Module1.DeallocateElements((void*) _Pnode, 1UL, 48UL);
+    Module1.DeallocateElements(_Pnode, 1UL, 48UL);
   }
 
   internal static unsafe std.ay* Advance(std.ay* _This, long _Off)
@@ -2007,7 +2007,7 @@ internal unsafe partial class Module1
 
   internal static unsafe void deallocate(std.nf* _This, std.na* _Ptr, ulong _Count)
   {
-    Module1.DeallocateElements((void*) _Ptr, _Count, 48UL);
+    Module1.DeallocateElements(_Ptr, _Count, 48UL);
   }
 
   internal static unsafe std.nf* GetAllocator(std.nc* _This)
@@ -2027,7 +2027,7 @@ internal unsafe partial class Module1
 
   internal static unsafe void deallocate(std.ng* _This, std.na* _Ptr, ulong _Count)
   {
-    Module1.DeallocateElements((void*) _Ptr, _Count, 48UL);
+    Module1.DeallocateElements(_Ptr, _Count, 48UL);
   }
 
   internal static unsafe std.na* allocate(std.nf* _This, ulong _Count)
@@ -2218,14 +2218,9 @@ internal unsafe partial class Module1
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool __scrt_is_safe_for_managed_code()
   {
-    int num;
     // Managed code may run only once the native DLL entry reason is above 1. Reasons 0 and 1 count
     // as unsafe.
-    if (Module1.__scrt_native_dllmain_reason > 1U)
-      num = 1;
-    else
-      num = 0;
-    return num != 0;
+    return Module1.__scrt_native_dllmain_reason > 1U;
   }
 
   [SecuritySafeCritical]
@@ -2233,7 +2228,7 @@ internal unsafe partial class Module1
   {
     // GC.KeepAlive keeps managed code reachable across this native callback. It has no other
     // effect, and the return value is always 0.
-    GC.KeepAlive((object) int.MaxValue);
+    GC.KeepAlive(int.MaxValue);
     return 0;
   }
 
@@ -2241,14 +2236,9 @@ internal unsafe partial class Module1
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool ShouldRunNativeExit()
   {
-    int num;
     // Native exit is needed when one flag is set and its guard is clear, or when the other flag is
-    // set, its guard is clear and native startup has not begun (state 0).
-    if (Module1.bpu() && !Module1.aum || Module1.bpv() && !Module1.aus && (int) Module1.__scrt_current_native_startup_state == 0)
-      num = 1;
-    else
-      num = 0;
-    return num != 0;
+    // set, its guard is clear and native startup has not begun.
+    return Module1.bpu() && !Module1.aum || Module1.bpv() && !Module1.aus && Module1.__scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized;
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
@@ -2374,7 +2364,7 @@ internal unsafe partial class Module1
     }
     catch
     {
-      Module1.ThrowNestedLoadException(innerException, (Exception) null);
+      Module1.ThrowNestedLoadException(innerException, null);
     }
   }
 
@@ -2432,8 +2422,8 @@ internal unsafe partial class Module1
     catch
     {
       if (unloadCounted)
-        Module1.HandleUnloadFailure(loadingContext, (Exception) null);
-      Module1.ThrowModuleLoadExceptionWithInner(Module1.GetGcHandleTarget((no*) loadingContext), (Exception) null);
+        Module1.HandleUnloadFailure(loadingContext, null);
+      Module1.ThrowModuleLoadExceptionWithInner(Module1.GetGcHandleTarget((no*) loadingContext), null);
     }
   }
 
@@ -2451,7 +2441,7 @@ internal unsafe partial class Module1
   internal static unsafe no* SetGcHandleTarget(no* gcHandle, string target)
   {
     GCHandle handle = (GCHandle) new IntPtr(*(long*) gcHandle);
-    handle.Target = (object) target;
+    handle.Target = target;
     return gcHandle;
   }
 
@@ -2470,7 +2460,7 @@ internal unsafe partial class Module1
   [DebuggerStepThrough]
   internal static unsafe no* AllocGcHandle(no* target)
   {
-    *(long*) target = (long) (IntPtr) GCHandle.Alloc((object) null);
+    *(long*) target = (long) (IntPtr) GCHandle.Alloc(null);
     return target;
   }
 
@@ -2490,7 +2480,7 @@ internal unsafe partial class Module1
     // an invalid GCHandle.
     if (Module1.fiberHandle != null)
       return GCHandle.FromIntPtr(new IntPtr(Module1.fiberHandle));
-    return (ValueType) null;
+    return null;
   }
 
   [DebuggerStepThrough]
@@ -2507,12 +2497,7 @@ internal unsafe partial class Module1
   [DebuggerStepThrough]
   internal static bool IsFiberInitialized()
   {
-    int num;
-    if (Module1.GetFiberObject() == null)
-      num = 0;
-    else
-      num = 1;
-    return num != 0;
+    return Module1.GetFiberObject() != null;
   }
 
   [DebuggerStepThrough]
@@ -2607,12 +2592,11 @@ internal unsafe partial class Module1
   [SecurityCritical]
   internal static unsafe int _initatexit_m()
   {
-    bool flag = true;
     int num = 0;
     // Sets up the exit list only when fiber state could be initialized. It uses 256 bytes of
     // unmanaged memory, which is 32 entries of 8 bytes. The begin and end pointers start equal,
     // meaning the list is empty, and are kept encoded.
-    if (Module1.EnsureFiberInitialized() == flag)
+    if (Module1.EnsureFiberInitialized())
     {
       IntPtr p0 = Marshal.AllocHGlobal(256);
       // Stored encoded, so every reader must decode it with DecodePointer before use.
@@ -2628,10 +2612,9 @@ internal unsafe partial class Module1
   [DebuggerStepThrough]
   internal static unsafe int _initatexit_app_domain()
   {
-    bool flag = true;
     // Same layout as _initatexit_m (256 bytes, 32 slots, begin equal to end while empty). Unlike
     // that method it reports success even when initialization fails.
-    if (Module1.EnsureFiberInitialized() == flag)
+    if (Module1.EnsureFiberInitialized())
     {
       IntPtr p0 = Marshal.AllocHGlobal(256);
       Module1.__onexitbegin_app_domain = (delegate*<void>*) Module1.EncodePointer(p0.ToPointer());
