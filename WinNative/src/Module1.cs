@@ -389,23 +389,23 @@ internal unsafe partial class Module1
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe _jobject* CreateGlobalJniRef(JNIEnv_* p0, _jobject* p1);
+  internal static extern unsafe _jobject* NewGlobalRef(JNIEnv_* p0, _jobject* p1);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void DeleteGlobalJniRef(JNIEnv_* p0, _jobject* p1);
+  internal static extern unsafe void DeleteGlobalRef(JNIEnv_* p0, _jobject* p1);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void DeleteLocalJniRef(JNIEnv_* p0, _jobject* p1);
+  internal static extern unsafe void DeleteLocalRef(JNIEnv_* p0, _jobject* p1);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe _jclass* GetObjectJniClass(JNIEnv_* p0, _jobject* p1);
+  internal static extern unsafe _jclass* GetObjectClass(JNIEnv_* p0, _jobject* p1);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe _jmethodID* GetJniMethodId(JNIEnv_* p0, _jclass* p1, sbyte* p2, sbyte* p3);
+  internal static extern unsafe _jmethodID* GetMethodID(JNIEnv_* p0, _jclass* p1, sbyte* p2, sbyte* p3);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
@@ -473,7 +473,7 @@ internal unsafe partial class Module1
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe _jclass* FindJniClass(JNIEnv_* p0, sbyte* p1);
+  internal static extern unsafe _jclass* FindClass(JNIEnv_* p0, sbyte* p1);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
@@ -481,7 +481,7 @@ internal unsafe partial class Module1
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe _jfieldID* GetJniFieldId(JNIEnv_* p0, _jclass* p1, sbyte* p2, sbyte* p3);
+  internal static extern unsafe _jfieldID* GetFieldID(JNIEnv_* p0, _jclass* p1, sbyte* p2, sbyte* p3);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
