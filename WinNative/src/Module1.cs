@@ -915,7 +915,7 @@ internal unsafe partial class Module1
     return _this;
   }
 
-  internal static unsafe sbyte* release(msclr.interop.details.dd* utmp)
+  internal static unsafe sbyte* release(msclr.interop.details.char_buffer* utmp)
   {
     // Hands ownership of the buffer to the caller. The slot is zeroed, so a later destroy does not
     // free it a second time.
@@ -924,18 +924,18 @@ internal unsafe partial class Module1
     return (sbyte*) num;
   }
 
-  internal static unsafe sbyte* get(msclr.interop.details.dd* utmp)
+  internal static unsafe sbyte* get(msclr.interop.details.char_buffer* utmp)
   {
     return (sbyte*) *(long*) utmp;
   }
 
-  internal static unsafe void destroy(msclr.interop.details.dd* _this)
+  internal static unsafe void destroy(msclr.interop.details.char_buffer* _this)
   {
     // Frees whatever pointer is stored. Calling release first leaves a null pointer here.
     Module1.ReleaseMemory((void*) *(long*) _this);
   }
 
-  internal static unsafe msclr.interop.details.dd* initialize(msclr.interop.details.dd* byteptr, ulong _size)
+  internal static unsafe msclr.interop.details.char_buffer* initialize(msclr.interop.details.char_buffer* byteptr, ulong _size)
   {
     *(long*) byteptr = (long) Module1.AllocateMemory(_size);
     return byteptr;
@@ -2288,7 +2288,7 @@ internal unsafe partial class Module1
   internal static unsafe void InitializeDefaultDomain(DomainHooks.LanguageSupport* loadingContext)
   {
     // Stores the stage message before default domain setup runs, so a failure reports this stage.
-    Module1.SetGcHandleTarget((no*) loadingContext, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+    Module1.SetGcHandleTarget((gcroot*) loadingContext, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
     Module1.SetUpDefaultDomain();
   }
 
@@ -2297,7 +2297,7 @@ internal unsafe partial class Module1
   internal static unsafe void InitializeUninitializer(DomainHooks.LanguageSupport* loadingContext)
   {
     // Stores the stage message, then registers OnProcessExit for unload.
-    Module1.SetGcHandleTarget((no*) loadingContext, "The C++ module failed to load during registration for the unload events.\n");
+    Module1.SetGcHandleTarget((gcroot*) loadingContext, "The C++ module failed to load during registration for the unload events.\n");
     Module1.RegisterUninitializeHandler(new EventHandler(Module1.OnProcessExit));
   }
 
@@ -2373,14 +2373,14 @@ internal unsafe partial class Module1
   {
     // Allocates the handle that holds the message read by the load error paths. It must later be
     // freed with DestructLanguageSupport.
-    Module1.AllocGcHandle((no*) gcHandle);
+    Module1.AllocGcHandle((gcroot*) gcHandle);
     return gcHandle;
   }
 
   [SecurityCritical]
   internal static unsafe void DestructLanguageSupport(DomainHooks.LanguageSupport* loadingContext)
   {
-    Module1.FreeGcHandle((no*) loadingContext);
+    Module1.FreeGcHandle((gcroot*) loadingContext);
   }
 
   [SecurityCritical]
@@ -2396,7 +2396,7 @@ internal unsafe partial class Module1
     {
       // Stores the message reported if the next steps fail. Later stages overwrite it with their
       // own message, so the error names the last stage that was reached.
-      Module1.SetGcHandleTarget((no*) loadingContext, "The C++ module failed to load.\n");
+      Module1.SetGcHandleTarget((gcroot*) loadingContext, "The C++ module failed to load.\n");
       // The empty try with the work in finally makes the increment and the flag a unit that a
       // thread abort cannot split. A failure handler therefore never sees a counted load with the
       // flag still false.
@@ -2417,18 +2417,18 @@ internal unsafe partial class Module1
         Module1.HandleUnloadFailure(loadingContext, ex);
       // Rethrows as a module load exception carrying the message of the last stage reached, with
       // the caught exception as inner exception.
-      Module1.ThrowModuleLoadExceptionWithInner(Module1.GetGcHandleTarget((no*) loadingContext), ex);
+      Module1.ThrowModuleLoadExceptionWithInner(Module1.GetGcHandleTarget((gcroot*) loadingContext), ex);
     }
     catch
     {
       if (unloadCounted)
         Module1.HandleUnloadFailure(loadingContext, null);
-      Module1.ThrowModuleLoadExceptionWithInner(Module1.GetGcHandleTarget((no*) loadingContext), null);
+      Module1.ThrowModuleLoadExceptionWithInner(Module1.GetGcHandleTarget((gcroot*) loadingContext), null);
     }
   }
 
   [SecuritySafeCritical]
-  internal static unsafe string GetGcHandleTarget(no* gcHandle)
+  internal static unsafe string GetGcHandleTarget(gcroot* gcHandle)
   {
     // The slot holds a GCHandle stored as a 64-bit integer. The target is expected to be the stage
     // message string that SetGcHandleTarget put there.
@@ -2438,7 +2438,7 @@ internal unsafe partial class Module1
 
   [SecurityCritical]
   [DebuggerStepThrough]
-  internal static unsafe no* SetGcHandleTarget(no* gcHandle, string target)
+  internal static unsafe gcroot* SetGcHandleTarget(gcroot* gcHandle, string target)
   {
     GCHandle handle = (GCHandle) new IntPtr(*(long*) gcHandle);
     handle.Target = target;
@@ -2447,7 +2447,7 @@ internal unsafe partial class Module1
 
   [DebuggerStepThrough]
   [SecurityCritical]
-  internal static unsafe void FreeGcHandle(no* gcHandle)
+  internal static unsafe void FreeGcHandle(gcroot* gcHandle)
   {
     // Frees the handle and zeroes the slot, so a second free or a read finds a null slot instead
     // of a freed handle.
@@ -2458,7 +2458,7 @@ internal unsafe partial class Module1
 
   [SecuritySafeCritical]
   [DebuggerStepThrough]
-  internal static unsafe no* AllocGcHandle(no* target)
+  internal static unsafe gcroot* AllocGcHandle(gcroot* target)
   {
     *(long*) target = (long) (IntPtr) GCHandle.Alloc(null);
     return target;

@@ -290,14 +290,14 @@ namespace msclr.interop.details
 {
     [NativeCppClass]
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct dd
+    internal struct char_buffer
     {
         private long data;
     }
 }
 [NativeCppClass]
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct no
+internal struct gcroot
 {
     private long data;
 }
