@@ -1629,7 +1629,6 @@ internal unsafe partial class Module1
   {
     // Reads the thread's last Win32 error and widens the unsigned 32-bit value to a Java long, so
     // it is never negative.
-    new Tools.lastError();
     return Module1.GetLastError();
   }
 

@@ -37,11 +37,4 @@ namespace Tools
             }
         }
     }
-
-    /// <summary>
-    /// Constructed by Module1's GetLastError entry point; it holds nothing.
-    /// </summary>
-    internal class lastError
-    {
-    }
 }
