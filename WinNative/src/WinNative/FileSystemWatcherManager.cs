@@ -19,7 +19,8 @@ namespace WinNative
 
         /// <summary>
         /// Raw native pointers to 72-byte RegisterCallBack blocks; ReleaseResources passes each one
-        /// to Module1.CleanUpCallBack and then deletes it, so a block must not be registered for two events.
+        /// to Module1.CleanUpCallBack and then deletes it, so a block must not be registered for
+        /// two events.
         /// </summary>
         public unsafe RegisterCallBack* OnChangeHandler;
         public unsafe RegisterCallBack* OnCreatedHandler;
