@@ -99,7 +99,7 @@ unsigned GetLastError(void)
 unsigned GetTickCount(void)
 {
     struct timespec now;
-    clock_gettime(CLOCK_MONOTONIC, &now);
+    clock_gettime(CLOCK_MONOTONIC_COARSE, &now);
     return (unsigned)(now.tv_sec * 1000 + now.tv_nsec / 1000000);
 }
 
